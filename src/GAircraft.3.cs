@@ -1,0 +1,837 @@
+using System;
+using UnityEngine;
+using com.cytanor.InputManager;
+
+public partial class GAircraft : MonoBehaviour {
+
+	[Serializable]
+	public class LabeledSurfaceDesc {
+		[HideInInspector]
+		public GameObject gameObject;
+		public bool surfaceEnableXPositive;
+		public bool surfaceEnableYPositive;
+		public bool surfaceEnableZPositive;
+		public bool surfaceEnableXNegative;
+		public bool surfaceEnableYNegative;
+		public bool surfaceEnableZNegative;
+		public GSurface.TSurfaceShapeType shapeXPositive;
+		public GSurface.TSurfaceShapeType shapeYPositive;
+		public GSurface.TSurfaceShapeType shapeZPositive;
+		public GSurface.TSurfaceShapeType shapeXNegative;
+		public GSurface.TSurfaceShapeType shapeYNegative;
+		public GSurface.TSurfaceShapeType shapeZNegative;
+		public float coefficientXLiftWhenYPositiveFlow;
+		public float coefficientXLiftWhenYNegativeFlow;
+		public float coefficientXLiftWhenZPositiveFlow;
+		public float coefficientXLiftWhenZNegativeFlow;
+		public float coefficientYLiftWhenXPositiveFlow;
+		public float coefficientYLiftWhenXNegativeFlow;
+		public float coefficientYLiftWhenZPositiveFlow;
+		public float coefficientZLiftWhenXPositiveFlow;
+		public float coefficientZLiftWhenXNegativeFlow;
+		public float coefficientZLiftWhenYPositiveFlow;
+		public float coefficientZLiftWhenYNegativeFlow;
+		[HideInInspector]
+		public LineRenderer lineRenderer;
+		public bool surfaceDebug;
+		public string id = string.Empty;
+
+		// cached stuff
+		[HideInInspector]
+		public Vector3 lastPosition = Vector3.zero;
+
+		// manual drag
+		[HideInInspector]
+		public Vector3 drag = Vector3.zero;
+
+		// manual lift
+		[HideInInspector]
+		public Vector3 lift = Vector3.zero;
+
+		public bool surfaceEnable = true;
+		public bool surfaceEnableThin = true;
+		public bool surfaceEnablePositive = true;
+		public bool surfaceEnableNegative = true;
+
+		// standard shape for the surface part
+		public string shapeXPositiveParameter = string.Empty;
+		public string shapeYPositiveParameter = string.Empty;
+		public string shapeZPositiveParameter = string.Empty;
+		public string shapeXNegativeParameter = string.Empty;
+		public string shapeYNegativeParameter = string.Empty;
+		public string shapeZNegativeParameter = string.Empty;
+		public GSurface.TSurfaceBehaviourType behaviourXPositive = GSurface.TSurfaceBehaviourType.parent_behaviour;
+		public GSurface.TSurfaceBehaviourType behaviourYPositive = GSurface.TSurfaceBehaviourType.parent_behaviour;
+		public GSurface.TSurfaceBehaviourType behaviourZPositive = GSurface.TSurfaceBehaviourType.parent_behaviour;
+		public GSurface.TSurfaceBehaviourType behaviourXNegative = GSurface.TSurfaceBehaviourType.parent_behaviour;
+		public GSurface.TSurfaceBehaviourType behaviourYNegative = GSurface.TSurfaceBehaviourType.parent_behaviour;
+		public GSurface.TSurfaceBehaviourType behaviourZNegative = GSurface.TSurfaceBehaviourType.parent_behaviour;
+		[HideInInspector]
+		public float cachedXScale = 1F;
+		[HideInInspector]
+		public float cachedYScale = 1F;
+		[HideInInspector]
+		public float cachedZScale = 1F;
+		[HideInInspector]
+		public float cachedXSurface = 1F;
+		[HideInInspector]
+		public float cachedYSurface = 1F;
+		[HideInInspector]
+		public float cachedZSurface = 1F;
+
+		public float coefficientXDragWhenXPositiveFlow = 1F;
+		public float coefficientYDragWhenYPositiveFlow = 1F;
+		public float coefficientZDragWhenZPositiveFlow = 1F;
+		public float coefficientXDragWhenXNegativeFlow = 1F;
+		public float coefficientYDragWhenYNegativeFlow = 1F;
+		public float coefficientZDragWhenZNegativeFlow = 1F;
+
+		public float coefficientYLiftWhenZNegativeFlow = 0.1F;
+
+		public float propWashFactor = 1F;
+
+		public float coefficientExponent = 2F;
+	}
+
+	[Serializable]
+	public class LabeledSurfacePivotDesc {
+
+		public GameObject gameObject;
+		public string id = string.Empty;
+		public float rotationAroundForwardOffset;
+		public float rotationAroundRightOffset;
+		public float rotationAroundUpOffset;
+		public GPivot.TAxisOrientation rotationPivotAxis = GPivot.TAxisOrientation.right;
+
+		// standard source for ch1,2,3
+		public GPivot.TAxisSource ch1Source;
+		public string ch1SourceName = "none";
+		public float ch1PivotTurnsPerUnit = 1F;
+		public float ch1PivotAngleWhenMin;
+		public float ch1PivotAngleWhenMax;
+		public GPivot.TAxisSource ch2Source;
+		public string ch2SourceName = "none";
+		public float ch2PivotTurnsPerUnit = 1F;
+		public float ch2PivotAngleWhenMin;
+		public float ch2PivotAngleWhenMax;
+		public GPivot.TAxisSource ch3Source;
+		public string ch3SourceName = "none";
+		public float ch3PivotTurnsPerUnit = 1F;
+		public float ch3PivotAngleWhenMin;
+		public float ch3PivotAngleWhenMax;
+
+		// cached stuff
+		public Vector3 localEulerAngles = Vector3.zero;
+		public float limitMin = -1000000000F;
+		public float limitMax = 1000000000F;
+	}
+
+	[Serializable]
+	public class LabeledSurfaceMiscDesc {
+		public GameObject gameObject;
+		public bool lospeed;
+		public bool hispeed;
+		public bool cameraPosition;
+		public bool cameraCanRotate = true;
+		public string pivotId = string.Empty;
+		public float rpmThreshold = 360F; // rpm of this.pivotId to set lospeed and hispeed
+	}
+
+	[Serializable]
+	public partial class LabeledSurfaceDriveDesc {
+		public GameObject gameObject;
+		public GDrive.TDriveType type;
+		[HideInInspector]
+		public float drive_rpm;
+		[HideInInspector]
+		public float drive_shaft;
+		[HideInInspector]
+		public float drive_output;
+		public float poweredFactor;
+		public GDrive.TDrivePowerControlBy powerControlBy;
+		public GDrive.TDrivePowerControlBy powerCollectiveControlBy;
+		public GDrive.TDrivePowerControlBy powerCyclicForwardControlBy;
+		public GDrive.TDrivePowerControlBy powerCyclicSideControlBy;
+		public float throttleIdle;
+		public float throttleLeftRightOffset;
+		[HideInInspector]
+		public float bladeWashSpeed;
+		public float overspeedYawFactorOffsetSpeed;
+		[HideInInspector]
+		public LineRenderer lineRenderer;
+	}
+
+	// add more trails
+	public bool addTrails(Vector3 delta){
+		addTrails_value += delta;
+		return true;
+	}
+
+	// trails
+	void ProcessTrails () {
+		bool trailEnabled = false;
+		bool timetomove = false;
+
+		// timetomove time!
+		if (--this.surfacetrails_interval_count <= 0) {
+			this.surfacetrails_interval_count = 3;
+			timetomove = true;
+		}
+
+		// my wind
+		this.neg_windspeed = GWindBasic.windAt (this.gameObject.transform.position) * Time.fixedDeltaTime;
+
+		int tmp_int1, tmp_int2, tmp_int4, tmp_int5;
+
+		// for each surface trail
+		for (int i = 0; i < this.surfacetrails_count; i++) {
+			// add the current position to the array
+			this.tmp_transform = this.surfacetrails[i].gameObject.transform;
+
+			// timetomove!
+			if (timetomove) {
+				this.surfacetrails[i].linePoint++;
+				if (surfacetrails[i].linePoint >= surfacetrails_points) {
+					this.surfacetrails[i].linePoint = 0;
+				}
+			}
+
+			// check if the trails are enabled to this surfacetrail
+			switch (this.surfacetrails[i].mode) {
+				case GTrail.TTrailMode.standard:
+					trailEnabled = this.inputTrails_output > 0.1F && (this.gameObject.transform.position.y + this.height) < this.surfacetrails[i].heightThreshold;
+					break;
+
+				case GTrail.TTrailMode.throttle:
+					trailEnabled = this.inputThrottle_output > 0.1F && (this.gameObject.transform.position.y + this.height) < this.surfacetrails[i].heightThreshold;
+					break;
+			}
+
+			// check if the surface trail is disabled
+			if (!this.surfacetrails[i].trailEnabled) {
+				trailEnabled = false;
+			}
+
+			// enable/disable		
+			if (trailEnabled) {
+				this.surfacetrails[i].linePoints[this.surfacetrails[i].linePoint] = this.tmp_transform.position;
+				this.surfacetrails[i].linePointsEnabled[this.surfacetrails[i].linePoint] = true;
+			}
+			else {
+				this.surfacetrails[i].linePoints[this.surfacetrails[i].linePoint] = Vector3.zero;
+				this.surfacetrails[i].linePointsEnabled[this.surfacetrails[i].linePoint] = false;
+			}
+
+			// the line renderer
+			this.tmp_lineRenderer = this.surfacetrails[i].lineRenderer;
+
+			// grab all the points and update the line renderer
+			tmp_int1 = 0;
+			tmp_int2 = this.surfacetrails[i].linePoint;
+			tmp_int4 = tmp_int2 - 1;
+			for (int j = 0; j < this.surfacetrails_points; j++) {
+				if (!this.surfacetrails[i].linePointsEnabled[tmp_int2]) {
+					if (tmp_int1 > 0) {
+						break;
+					}
+					else {
+						tmp_int4 = tmp_int2 - 1;
+					}
+				}
+				else {
+					tmp_int1++;
+					this.surfacetrails[i].linePoints[tmp_int2] += this.neg_windspeed + (tmp_int2 != this.surfacetrails[i].linePoint ? this.addTrails_value : Vector3.zero);
+					if (j > 0) {
+						this.tmp_v1 = Vector3.zero;
+						for (int d = 0; d < this.labeled_surfacedrives_count; d++) {
+							if (this.labeled_surfacedrives[d].bladeWashEnabled) {
+								this.tmp_v = this.surfacetrails[i].linePoints[tmp_int2] - this.labeled_surfacedrives[d].gameObject.transform.position;
+								if (this.tmp_v.magnitude < (this.labeled_surfacedrives[d].bladeWashRadiusTangent * this.globalSimulationScale)) {
+									this.kineticsPropwash_internal = this.labeled_surfacedrives[d].bladeWashSpeed * this.globalSimulationScale;
+									this.surfacetrails[i].linePoints[tmp_int2] -= this.kineticsPropwash_internal * Time.fixedDeltaTime * (this.labeled_surfacedrives[d].bladeWashRadiusTangent - this.tmp_v.magnitude) * (this.labeled_surfacedrives[d].bladeWashRadiusTangent -this.tmp_v.magnitude) / this.labeled_surfacedrives[d].bladeWashRadiusTangent / this.labeled_surfacedrives[d].bladeWashRadiusTangent * this.gameObject.transform.forward;
+								}
+							}
+						}
+						this.surfacetrails[i].linePoints[tmp_int2] -= this.tmp_v1 * Time.fixedDeltaTime;
+					}
+				}
+				tmp_int2--;
+				if (tmp_int2 < 0) {
+					tmp_int2 = 299;
+				}
+			}				
+			if (tmp_int1 >= 2) {
+				tmp_int5 = tmp_int1 - 1;
+				if (this.tmp_lineRenderer != null) {
+					this.tmp_lineRenderer.SetVertexCount(tmp_int5);
+				}
+
+				tmp_int2 = tmp_int4;
+				if (tmp_int2 < 0) {
+					tmp_int2 = 299;
+				}
+				for (int j = 0; j < tmp_int5; j++) {
+					if (this.tmp_lineRenderer != null) {
+						this.tmp_lineRenderer.SetPosition(j, this.surfacetrails[i].linePoints[tmp_int2]);
+					}
+					tmp_int2--;
+					if (tmp_int2 < 0) {
+						tmp_int2 = 299;
+					}
+				}
+			}
+			else {															
+				if (this.tmp_lineRenderer != null) {
+					this.tmp_lineRenderer.SetVertexCount(0);
+				}
+			}
+
+		}
+		for (int i = 0; i < this.labeled_surfacetrails_count; i++) {
+			// add the current position to the array
+			this.tmp_transform = this.labeled_surfacetrails[i].gameObject.transform;
+
+			// timetomove!
+			if (timetomove) {
+				this.labeled_surfacetrails[i].linePoint++;
+				if (labeled_surfacetrails[i].linePoint >= surfacetrails_points) {
+					this.labeled_surfacetrails[i].linePoint = 0;
+				}
+			}
+
+			// check if the trails are enabled to this surfacetrail
+			switch (this.labeled_surfacetrails[i].mode) {
+				case GTrail.TTrailMode.standard:
+					trailEnabled = this.inputTrails_output > 0.1F && (this.gameObject.transform.position.y + this.height) < this.labeled_surfacetrails[i].heightThreshold;
+					break;
+
+				case GTrail.TTrailMode.throttle:
+					trailEnabled = this.inputThrottle_output > 0.1F && (this.gameObject.transform.position.y + this.height) < this.labeled_surfacetrails[i].heightThreshold;
+					break;
+			}
+
+			// enable/disable		
+			if (trailEnabled) {
+				this.labeled_surfacetrails[i].linePoints[this.labeled_surfacetrails[i].linePoint] = this.tmp_transform.position;
+				this.labeled_surfacetrails[i].linePointsEnabled[this.labeled_surfacetrails[i].linePoint] = true;
+			}
+			else {
+				this.labeled_surfacetrails[i].linePoints[this.labeled_surfacetrails[i].linePoint] = Vector3.zero;
+				this.labeled_surfacetrails[i].linePointsEnabled[this.labeled_surfacetrails[i].linePoint] = false;
+			}
+
+			// the line renderer
+			this.tmp_lineRenderer = this.labeled_surfacetrails[i].lineRenderer;
+
+			// grab all the points and update the line renderer
+			tmp_int1 = 0;
+			tmp_int2 = this.labeled_surfacetrails[i].linePoint;
+			tmp_int4 = tmp_int2 - 1;
+			for (int j = 0; j < this.surfacetrails_points; j++) {
+				if (!this.labeled_surfacetrails[i].linePointsEnabled[tmp_int2]) {
+					if (tmp_int1 > 0) {
+						break;
+					}
+					else {
+						tmp_int4 = tmp_int2 - 1;
+					}
+				}
+				else {
+					tmp_int1++;
+					this.labeled_surfacetrails[i].linePoints[tmp_int2] += this.neg_windspeed + (tmp_int2 != this.labeled_surfacetrails[i].linePoint ? this.addTrails_value : Vector3.zero);
+					if (j > 0) {
+						this.tmp_v1 = Vector3.zero;
+						for (int d = 0; d < this.labeled_surfacedrives_count; d++) {
+							if (this.labeled_surfacedrives[d].bladeWashEnabled) {
+								this.tmp_v = this.labeled_surfacetrails[i].linePoints[tmp_int2] - this.labeled_surfacedrives[d].gameObject.transform.position;
+								if (this.tmp_v.magnitude < (this.labeled_surfacedrives[d].bladeWashRadiusTangent * this.globalSimulationScale)) {
+									this.kineticsPropwash_internal = this.labeled_surfacedrives[d].bladeWashSpeed * this.globalSimulationScale;
+									this.labeled_surfacetrails[i].linePoints[tmp_int2] -= this.kineticsPropwash_internal * Time.fixedDeltaTime * (this.labeled_surfacedrives[d].bladeWashRadiusTangent - this.tmp_v.magnitude) * (this.labeled_surfacedrives[d].bladeWashRadiusTangent - this.tmp_v.magnitude) / this.labeled_surfacedrives[d].bladeWashRadiusTangent / this.labeled_surfacedrives[d].bladeWashRadiusTangent * this.gameObject.transform.forward;
+								}
+							}
+						}
+						this.labeled_surfacetrails[i].linePoints[tmp_int2] -= this.tmp_v1 * Time.fixedDeltaTime;
+					}
+				}
+				tmp_int2--;
+				if (tmp_int2 < 0) {
+					tmp_int2 = 299;
+				}
+			}				
+			if (tmp_int1 >= 2) {
+				tmp_int5 = tmp_int1 - 1;
+				if (this.tmp_lineRenderer != null) {
+					this.tmp_lineRenderer.SetVertexCount(tmp_int5);
+				}
+
+				tmp_int2 = tmp_int4;
+				if (tmp_int2 < 0) {
+					tmp_int2 = 299;
+				}
+				for (int j = 0; j < tmp_int5; j++) {
+					if (this.tmp_lineRenderer != null) {
+						this.tmp_lineRenderer.SetPosition(j, this.labeled_surfacetrails[i].linePoints[tmp_int2]);
+					}
+					tmp_int2--;
+					if (tmp_int2 < 0) {
+						tmp_int2 = 299;
+					}
+				}
+			}
+			else {															
+				if (this.tmp_lineRenderer != null) {
+					this.tmp_lineRenderer.SetVertexCount(0);
+				}
+			}
+
+		}
+		// reset the added trail offset
+		addTrails_value = Vector3.zero;
+	}
+
+	// load all nodes for this aircraft and wing prefabs
+	void Start() {
+		if (this.gameObject.rigidbody == null) {
+			UnityEngine.Debug.LogError ("GAircraft needs to be attached to a RigidBody!");
+			return;
+		}
+
+		if (GAircraft.singleton == null) {
+			GAircraft.singleton = this;
+		}
+
+		if (GameObject.Find (this.inputThrottleNitroSoundGameObjectName) && GameObject.Find (this.inputThrottleNitroSoundGameObjectName).GetComponent("AudioSource")) {
+			this.inputThrottleNitroSoundAudioSource = (AudioSource)GameObject.Find (this.inputThrottleNitroSoundGameObjectName).GetComponent("AudioSource");
+		}
+
+		// trail line material
+		this.tmp_lineRenderer_material = new Material(Shader.Find("Particles/Additive")); 
+		
+		this.center = base.gameObject.rigidbody.centerOfMass;
+
+		this.speed_lastPosition = this.gameObject.transform.position;
+		this.body_min_x  = 1E9F;
+		this.body_max_x = -1E9F;
+		this.body_min_y  = 1E9F;
+		this.body_max_y = -1E9F;
+		this.body_min_z  = 1E9F;
+		this.body_max_z = -1E9F;
+
+		this.log ("GAircraft: looking for the airplane parts...");
+		this.FindNodes (this.gameObject, 0);
+		this.SortCameras ();
+
+		if (this.surfaces_count + this.labeled_surfaces_count < 1) {
+			this.body_min_x = 0F;
+			this.body_max_x = 0F;
+			this.body_min_y = 0F;
+			this.body_max_y = 0F;
+			this.body_min_z = 0F;
+			this.body_max_z = 0F;
+		}
+
+		if (Mathf.Abs(body_max_x - body_min_x) < 0.0001F) {
+			body_max_x = body_min_x + 0.0001F;
+		}
+
+		if (Mathf.Abs(body_max_y - body_min_y) < 0.0001F) {
+			body_max_y = body_min_y + 0.0001F;
+		}
+		
+		if (Mathf.Abs(body_max_z - body_min_z) < 0.0001F) {
+			body_max_z = body_min_z + 0.0001F;
+		}
+
+		this.body_center.Set ( (this.body_min_x + this.body_max_x) / 2F, (this.body_min_y + this.body_max_y) / 2F, (this.body_min_z + this.body_max_z) / 2F);
+		this.body_radius = 0F;
+		if (((this.body_max_x - this.body_min_x) / 2F) > this.body_radius) {
+			this.body_radius = (this.body_max_x - this.body_min_x) / 2F;
+		}
+		if (((this.body_max_y - this.body_min_y) / 2F) > this.body_radius) {
+			this.body_radius = (this.body_max_y - this.body_min_y) / 2F;
+		}
+		if (((this.body_max_z - this.body_min_z) / 2F) > this.body_radius) {
+			this.body_radius = (this.body_max_z - this.body_min_z) / 2F;
+		}
+		
+		this.FindNodes2ndPass (this.gameObject, 0);
+
+		this.log ("GAircraft: found " + (this.surfaces_count + this.labeled_surfaces_count).ToString () + " surfaces, " + (this.surfacepivots_count + this.labeled_surfacepivots_count).ToString () + " pivots and " + (this.surfacedrives_count + this.labeled_surfacedrives_count).ToString () + " drives.");
+
+		this.StartKinetics ();
+	}
+
+	// executed every update
+	private bool checkPausedStatus(){
+		if (this.wasPaused) {
+			// was paused?
+			if (!this.isPhysicsPaused && this.rigidbody != null) {
+				this.rigidbody.isKinematic = false;
+				this.wasPaused = false;
+			}
+		} 
+		else {
+			// physics just paused
+			if (this.isPhysicsPaused && this.rigidbody != null) {
+				this.rigidbody.isKinematic = true;
+				this.wasPaused = true;
+				this.ignoreCrashUntil = Time.realtimeSinceStartup;
+			}
+
+			// pause physics
+			if (this.isPhysicsPaused && this.rigidbody != null) {
+				this.rigidbody.isKinematic = true;
+			}
+		}
+
+		if (wasPaused) {
+			return true;
+		} 
+		else {
+			// ignore crashing until next
+			if (this.isSimulationPaused) {
+				this.ignoreCrashUntil = Time.realtimeSinceStartup;
+			}
+
+			// ignore crashing until next
+			if (this.isPhysicsPaused) {
+				this.ignoreCrashUntil = Time.realtimeSinceStartup;
+			}
+			
+			// simulation is paused
+			return this.isSimulationPaused;
+		}
+	}
+
+	// game's update
+	void Update() {
+		// supress execution if paused
+		if (checkPausedStatus()) {
+			return;
+		}
+
+		// forces
+        ProcessLiftnDrag_in_update();
+    }
+
+	// game's fixed update
+	void FixedUpdate() {
+		// supress execution if paused
+		if (checkPausedStatus()) {
+			// supress nitro sound
+			if (this.inputThrottleNitroSoundAudioSource != null){
+				this.inputThrottleNitroSoundAudioSource.volume = 0F;
+			}
+
+			return;
+		}
+
+		// nitro sound volume
+		if (this.inputThrottleNitroSoundAudioSource != null){
+			this.inputThrottleNitroSoundAudioSource.volume = this.kThrottle_ntr_multiplier - 1F;
+		}
+
+		// refresh it warmup now!
+		if (this.simulationFirstFrames > 0) {
+			this.simulationFirstFrames--;
+			this.GAircraftDropPointVelocity = true;
+		} 
+		else {
+			this.simulationFirstFrames_complete = true;
+		}
+
+		// check if it's a proper airplane (has rigidbody)
+		if (this.gameObject.rigidbody != null) {
+			// save the rigidbody velocity
+			if (this.GAircraftDropPointVelocity) {
+				this.rigidbodyVelocity = Vector3.zero;
+			} 
+			else {
+				this.rigidbodyVelocity = this.gameObject.rigidbody.velocity;
+			}
+
+			// reset the value
+			if (this.GAircraftDropPointVelocity) {
+				this.rigidbodyVelocity_lastValue = Vector3.zero;
+			}
+			
+			// the simulation forces
+			this.simulationForcesActive = this.simulationFirstFrames_complete && !(this.isCrashed && this.crashType == TCrashType.helicopter);
+
+            ProcessKinetics();
+
+            ProcessInput();
+
+            ProcessDrives();
+
+            ProcessLiftnDrag();
+
+            ProcessPivots();
+
+            ProcessTrails();
+			
+			// check broken
+			this.checkBreakOnFixedUpdate();
+
+			// reset the flag
+			this.GAircraftDropPointVelocity = false;
+
+			// save it
+			this.rigidbodyVelocity_lastValue = this.rigidbodyVelocity;
+		}
+	}
+
+	// in order to call values from outside and return the motor's vibration value
+	public Vector3 vibrationGet() {
+
+		// get the world time
+		float time = Time.realtimeSinceStartup;
+
+		if (time > this.vibrationLastTime + Time.fixedDeltaTime) {
+			if (this.vibrationTime > 0F) {
+				// subtract the time
+				this.vibrationTime -= (time - this.vibrationLastTime); 
+				
+				// calculate cos
+				this.vibrationAmplitude = this.vibrationAmplitudePeak * (this.vibrationTime / this.vibrationDuration) * (Mathf.Cos (this.vibrationTime/this.vibrationDuration * this.vibrationFrequency));
+			} 
+			else {
+				// zero it
+				this.vibrationAmplitude = 0F;
+			}
+			
+			// save the time
+			this.vibrationLastTime = time;
+		}
+		
+		// calculate vibration
+		return vibrationAmplitude * vibrationDirection;
+	}
+
+	// call this to set up the vibration
+	public bool vibrationSet(Vector3 vibrationDirection, float vibrationAmplitude, float vibrationDuration, float vibrationFrequency ) {
+
+		this.vibrationDirection = vibrationDirection;
+		this.vibrationAmplitudePeak = this.vibrationAmplitude = vibrationAmplitude;
+		this.vibrationDuration = this.vibrationTime = vibrationDuration;
+		this.vibrationFrequency = vibrationFrequency;
+
+		return true;
+	}
+
+	public bool placeAt(Vector3 position, Vector3 eulerAngles, bool applySpeed, float newSpeed, bool applyThrottle, float startThrottle) {
+
+		this.gameObject.transform.position = position;
+		this.GAircraftDropPointVelocity = true;
+		this.gameObject.transform.rotation = Quaternion.Euler(eulerAngles);
+		if (applySpeed) {
+			if (this.gameObject.rigidbody.isKinematic) {
+				this.gameObject.rigidbody.isKinematic = false;
+			}
+			this.gameObject.rigidbody.velocity = this.gameObject.transform.forward * newSpeed;
+			this.gameObject.rigidbody.angularVelocity = new Vector3(0F,0F,0F);
+		}
+
+		if (applyThrottle) {
+			this.SetDrives(this.inputThrottle_internal = this.inputThrottle_internal2 = startThrottle);
+		}
+
+		return true;
+	}
+
+	public bool placeAt(GameObject reference, bool applySpeed, float newSpeed, bool applyThrottle, float startThrottle) {
+		return this.placeAt(reference.transform.position, reference.transform.eulerAngles, applySpeed, newSpeed, applyThrottle, startThrottle);
+	}
+
+	public bool placeAt(Vector3 position, Vector3 eulerAngles, bool applySpeed, float newSpeed) {
+		return this.placeAt (position, eulerAngles, applySpeed, newSpeed, false, 0F);
+	}
+
+	public bool placeAt(GameObject reference, bool applySpeed, float newSpeed) {
+		return this.placeAt (reference.transform.position, reference.transform.eulerAngles, applySpeed, newSpeed, false, 0F);
+	}
+
+	public bool placeAt(Vector3 position, Vector3 eulerAngles, bool applySpeed, float newSpeed, bool applyThrottle) {
+		return this.placeAt (position, eulerAngles, applySpeed, newSpeed, applyThrottle, 0F);
+	}
+
+	public bool placeAt(GameObject reference, bool applySpeed, float newSpeed, bool applyThrottle) {
+		return this.placeAt (reference.transform.position, reference.transform.eulerAngles, applySpeed, newSpeed, applyThrottle, 0F);
+	}
+
+	public bool placeAt(Vector3 position, Vector3 eulerAngles, bool applySpeed, bool applyThrottle, float startThrottle) {
+		return this.placeAt(position, eulerAngles, applySpeed, 0F, applyThrottle, startThrottle);
+	}
+
+	public bool placeAt(GameObject reference, bool applySpeed, bool applyThrottle, float startThrottle) {
+		return this.placeAt(reference.transform.position, reference.transform.eulerAngles, applySpeed, 0F, applyThrottle, startThrottle);
+	}
+
+
+	public bool placeAt(Vector3 position, Vector3 eulerAngles, float newSpeed, float startThrottle) {
+		if (startThrottle >= 0F && startThrottle <= 1F) {
+			if (Mathf.Abs(newSpeed) > 0.01F) {
+				return this.placeAt(position, eulerAngles, true, newSpeed, true, startThrottle);
+			} 
+			else {
+				return this.placeAt(position, eulerAngles, false, newSpeed, true, startThrottle);
+			}
+		}
+		else {
+			if (Mathf.Abs(newSpeed) > 0.01F) {
+				return this.placeAt(position, eulerAngles, true, newSpeed, false, 0F);
+			} 
+			else {
+				return this.placeAt(position, eulerAngles, false, newSpeed, false, 0F);
+			}
+		}
+	}
+
+	public bool placeAt(GameObject reference, float newSpeed, float startThrottle) {
+		if (startThrottle >= 0F && startThrottle <= 1F) {
+			if (Mathf.Abs(newSpeed) > 0.01F) {
+				return this.placeAt(reference.transform.position, reference.transform.eulerAngles, true, newSpeed, true, startThrottle);
+			} 
+			else {
+				return this.placeAt(reference.transform.position, reference.transform.eulerAngles, false, newSpeed, true, startThrottle);
+			}
+		}
+		else {
+			if (Mathf.Abs(newSpeed) > 0.01F) {
+				return this.placeAt(reference.transform.position, reference.transform.eulerAngles, true, newSpeed, false, 0F);
+			} 
+			else {
+				return this.placeAt(reference.transform.position, reference.transform.eulerAngles, false, newSpeed, false, 0F);
+			}
+		}
+	}
+
+	public bool placeAt(Vector3 position, Vector3 eulerAngles, float newSpeed) {
+		if (Mathf.Abs(newSpeed) > 0.01F) {
+			return this.placeAt(position, eulerAngles, true, newSpeed, false, 0F);
+		} 
+		else {
+			return this.placeAt(position, eulerAngles, false, newSpeed, false, 0F);
+		}
+	}
+
+	public bool placeAt(GameObject reference, float newSpeed) {
+		if (Mathf.Abs(newSpeed) > 0.01F) {
+			return this.placeAt(reference.transform.position, reference.transform.eulerAngles, true, newSpeed, false, 0F);
+		} 
+		else {
+			return this.placeAt(reference.transform.position, reference.transform.eulerAngles, false, newSpeed, false, 0F);
+		}
+	}
+
+	public bool placeAt(Vector3 position, Vector3 eulerAngles) {
+		return this.placeAt(position, eulerAngles, false, 0F, false, 0F);
+	}
+
+	public bool placeAt(GameObject reference) {
+		return this.placeAt(reference.transform.position, reference.transform.eulerAngles, false, 0F, false, 0F);
+	}
+
+	// check for a crash (in fixedupdate)
+	private void checkBreakOnFixedUpdate() {
+		if (this.crashType != TCrashType.none && Time.realtimeSinceStartup > this.ignoreCrashUntil) {
+			// calculate the acceleration
+			float acceleration = (this.rigidbodyVelocity - this.rigidbodyVelocity_lastValue).magnitude;
+
+			// if not broken yet
+			if (!this.isCrashed) {
+
+				// add another fixedupdate time
+				this.crashAcceleration1HoldTime_count += Time.fixedDeltaTime;
+				this.crashAcceleration2HoldTime_count += Time.fixedDeltaTime;
+			}
+			else {
+
+				// reset
+				this.crashAcceleration1HoldTime_count = 0F;
+				this.crashAcceleration2HoldTime_count = 0F;
+			}
+
+			// check acceleration1
+			if (acceleration > this.crashAcceleration1Threshold) {
+				if (this.crashAcceleration1HoldTime_count > this.crashAcceleration1HoldTime) {
+					this.isCrashed = true;
+				}
+			}
+			else {
+				this.crashAcceleration1HoldTime_count = 0F;
+			}
+
+			// check acceleration2
+			if (acceleration > this.crashAcceleration2Threshold) {
+				if (this.crashAcceleration2HoldTime_count > this.crashAcceleration2HoldTime) {
+					this.isCrashed = true;
+				}
+			}
+			else {
+				this.crashAcceleration2HoldTime_count = 0F;
+			}
+
+			// if flipped upside down!
+			if (acceleration < this.crashAccelerationFlippedThreshold) {
+				if (this.transform.up.y < 0F) {
+					this.isCrashed = true;
+				}
+			}
+		}
+	}
+
+    // ignore crash for 1 second
+    public void ignore_check_simulation_broken()
+    {
+        ignoreCrashUntil = Time.realtimeSinceStartup + 1F;
+    }
+
+	// general touch button function
+	public bool touchButton(GameObject guibutton, bool sureklibasma) {
+		if (GInput.touchCount > 0) {
+			this.touch1 = GInput.touches[0];
+			if (!sureklibasma) {
+				if (this.touch1.phase == TouchPhase.Began && guibutton.guiTexture.HitTest(this.touch1.position)) {
+					return true;
+				}
+			}
+			else if (sureklibasma == true) {
+				if (this.touch1.phase == TouchPhase.Stationary && guibutton.guiTexture.HitTest(this.touch1.position)) {
+					return true;
+				}
+			}
+		}
+		return false;
+	}
+
+	public bool touchab(GameObject gib){
+		if (GInput.touchCount > 0) {
+			Touch firstTouch = GInput.GetTouch(0);
+			if(firstTouch.phase == TouchPhase.Stationary){
+				RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(firstTouch.position), Vector2.zero);
+				
+				if (hit) {
+					if(hit.collider.name.ToString() == "airBrake") {
+						return true;
+					}
+				}
+			}
+		}
+		return false;
+	}
+
+	// NGUI button actions
+	public void NGUIGearAction(){
+		this.gearislem = true;
+	}
+	
+	public void NGUIAirBreakAction(){
+		this.airBreakaction = !airBreakaction;
+	}
+	
+	public void NGUIFlapsAction(){
+		this.flapsaction = true;
+		this.audio.PlayOneShot(soundFlaps,soundFlaps.length);
+	}
+}

@@ -1,0 +1,104 @@
+using UnityEngine;
+
+namespace com.cytanor.InputManager
+{
+	public class GInputInterfaceMultiTouchX: GInputInterfaceMultiTouch, GInputInterface
+	{
+		public GInputInterfaceMultiTouchX() {}
+		
+		public bool implementsInputConfig (string inputName)
+		{
+			return true;
+		}
+		
+		public string InputConfig (string inputName, string newConfigString)
+		{
+			if (newConfigString!=null)
+			{
+				InputConfig_Pointer_Shared(inputName, newConfigString);
+				InputConfig_PointerX_Shared(inputName, newConfigString);
+				
+				InputConfig_MultiTouch_Shared(inputName, newConfigString);
+				InputConfig_MultiTouchX_Shared(inputName, newConfigString);
+			}
+			
+			// configuration extraction (to avoid losing user data)
+			configString = GInputHelper.configExtract(configString, "type;mode;enabled");
+			
+			// 1. set our own extracted configuration string
+			string finalConfigString = "type=touchx;mode=" + mode;
+
+			return GInputHelper.configMerge (finalConfigString, configString);
+		}
+		
+		public bool implementsGetAxis (string inputName)
+		{
+			return true;
+		}
+		
+		/// <summary>
+		/// Between threshold ticks, the cached value is returned without reading touches.
+		/// </summary>
+		public float GetAxis (string inputName)
+		{
+			// lock on timeThreshold
+			if (Time.time-lastTime > timeThreshold)
+				{ lastTime = Time.time; }
+			else
+				{ return lastPos * lastPosMultiplier; }
+			
+			// A region takes touches only after its first GetAxis call.
+			registerInstance(inputName, true);
+			GInputInterfaceMultiTouch.analyzeInputTouches();
+			
+			
+			if (isActive)
+			{
+				// For example, inputMin -1, inputMax 1 and x=810 on a width of 1080 give -1 + 2 ×
+				// 0.75 = 0.5.
+				float pos = inputMin + (inputMax-inputMin) * fingerPosition.x / Screen.width;
+				if (!wasActive)
+				{
+					setBegin(pos, true);
+				}
+				// startedInsideArea is set only by setBegin, when a touch begins.
+				if (startedInsideArea)
+				{
+					shared_setMove(pos, true);
+				}
+				else
+				{
+					setEnd();
+				}
+				
+				wasActive = true;
+			}
+			else
+			{
+				setEnd();
+			}
+			
+			shared_applyClamp();		// we always need the clamping
+			
+			return lastPos * lastPosMultiplier;
+		}
+		
+		/// <summary>
+		/// The horizontal argument is unused; it only stores the reference position.
+		/// </summary>
+		protected void setBegin(float pos, bool horizontal)
+		{
+			lastReferencePos = pos;
+			startedInsideArea = true;
+		}
+		
+		protected void setEnd()
+		{
+			if (zeroWhenReleased)
+			{
+				lastPos = 0.0f;
+			}
+			wasActive = false;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace com.cytanor.InputManager{
+  //
+  // com.cytanor.InputManager.GInputInterfaceUser1
+  //
+  public class GInputInterfaceUser1 : GInputInterfaceBase, GInputInterface{
+  }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace com.cytanor.InputManager{
+  //
+  // com.cytanor.InputManager.GInputInterfaceUser10
+  //
+  public class GInputInterfaceUser10 : GInputInterfaceBase, GInputInterface
+  {
+  }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace com.cytanor.InputManager{
+  //
+  // com.cytanor.InputManager.GInputInterfaceUser11
+  //
+  public class GInputInterfaceUser11 : GInputInterfaceBase, GInputInterface
+  {
+  }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace com.cytanor.InputManager.Override
+{
+	public class Input : GInput 
+	{	
+	    public Input()
+	    {
+	    }
+	}
+}
