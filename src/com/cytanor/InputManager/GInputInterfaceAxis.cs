@@ -379,13 +379,13 @@ namespace com.cytanor.InputManager
 			}
 			configString = GInputHelper.configExtract(configString, "min;max;flags;source;source1;source2;source3;"
 			                                          + prefix + "useunity;" + prefix + "usekey;" + prefix + "inverted;"
-			                                          + prefix + "sensivity" + prefix + "clamp;clamp;"
+			                                          + prefix + "sensivity;" + prefix + "clamp;clamp;"
 			                                          + prefix + "1useunity;" + prefix + "1usekey;" + prefix + "1inverted;"
 			                                          + prefix + "1sensivity;" + prefix + "1clamp;clamp1;"
 			                                          + prefix + "2useunity;" + prefix + "2usekey;" + prefix + "2inverted;"
-			                                          + prefix + "2sensivity" + prefix + "2clamp;clamp2;"
+			                                          + prefix + "2sensivity;" + prefix + "2clamp;clamp2;"
 			                                          + prefix + "3useunity;" + prefix + "3usekey;" + prefix + "3inverted;"
-			                                          + prefix + "3sensivity" + prefix + "3clamp;clamp3;"
+			                                          + prefix + "3sensivity;" + prefix + "3clamp;clamp3;"
 			                                          );
 			string newConfig;
 

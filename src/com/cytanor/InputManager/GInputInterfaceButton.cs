@@ -83,7 +83,7 @@ namespace com.cytanor.InputManager
 				
 				
 				ifTouch = GInputHelper.configGetValueString(newConfigString, "ifpointer", null);
-				ifTouch = GInputHelper.configGetValueString(newConfigString, "iftouch", null);
+				ifTouch = GInputHelper.configGetValueString(newConfigString, "iftouch", ifTouch);
 				
 				
 				
