@@ -1059,4 +1059,239 @@ public partial class GAircraft : MonoBehaviour {
         inputTrails_output = ProcessInputAxisClamp(inputTrails_output, 0.0f, 1.0f);
     }
 
+    public enum TAxisSource { user, keys, keys_exp, unity_axis, inv_unity_axis, unity_axis_exp, inv_unity_axis_exp, mix, inv_mix, mix_exp, inv_mix_exp, none }
+    public enum TSensivityChannel { elevator, ailerons, rudder }
+    public enum TCrashType { none, airplane, helicopter }
+
+    // input: exponential response around the centre of a 0..1 control
+    public float ProcessInputAxisPow(float v, float k) {
+        float d = 2.0f * v - 1.0f;
+        return 0.5f + 0.5f * Mathf.Sign(d) * Mathf.Pow(Mathf.Abs(d), k);
+    }
+
+    public float ProcessInputAxisClamp(float v, float min, float max) {
+        return Mathf.Clamp(v, min, max);
+    }
+
+    // input: the deflection from the centre, scaled by the sensivity
+    public float ProcessInputSensivity(float v, TSensivityChannel channel) {
+        return 0.5f + (v - 0.5f) * inputSensivity;
+    }
+
+    // throttle
+    public TAxisSource inputThrottleSource = TAxisSource.keys;
+    public string inputThrottleSourceUnityAxis = "Mouse Y";
+    public float inputThrottleSourceExpK = 2.0f;
+    public float inputThrottleGlobalSmoothFilter = 0.1f;
+    public float inputThrottleKeySmoothFilter = 0.1f;
+    public float inputThrottleIncrementDecrementStep = 0.01f;
+    public string inputThrottleKeyForIncrement = "page up";
+    public string inputThrottleKeyForDecrement = "page down";
+    public string inputThrottleKeyFor0p = "`";
+    public string inputThrottleKeyFor10p = "1";
+    public string inputThrottleKeyFor20p = "2";
+    public string inputThrottleKeyFor30p = "3";
+    public string inputThrottleKeyFor40p = "4";
+    public string inputThrottleKeyFor50p = "5";
+    public string inputThrottleKeyFor60p = "6";
+    public string inputThrottleKeyFor70p = "7";
+    public string inputThrottleKeyFor80p = "8";
+    public string inputThrottleKeyFor90p = "9";
+    public string inputThrottleKeyFor100p = "0";
+    public TAxisSource inputThrottleAfterburnerSource = TAxisSource.none;
+    public string inputThrottleAfterburnerSourceUnityAxis = "Vertical";
+    public string inputThrottleKeyForAfterburner = "left shift";
+    public float inputThrottleAfterburnerMultiplier = 1.5f;
+    public TAxisSource inputThrottleNitroSource = TAxisSource.none;
+    public string inputThrottleNitroSourceUnityAxis = "Vertical";
+    public string inputThrottleKeyForNitro = "n";
+    public float inputThrottleNitroMultiplier = 2.0f;
+    public float inputThrottleNitroFilter = 0.1f;
+    public float inputThrottleNitroTime = 3.0f;
+    public int inputThrottleNitroCount = 3;
+    public string inputThrottleNitroSoundGameObjectName = string.Empty;
+    public TAxisSource inputThrottleReverseSource = TAxisSource.none;
+    public string inputThrottleReverseSourceUnityAxis = "Vertical";
+    public string inputThrottleKeyForReverse = "r";
+    public float inputThrottleReverseMultiplier = -0.5f;
+    public GameObject speedVSlider;
+
+    // elevator, ailerons, rudder
+    public TAxisSource inputElevatorSource = TAxisSource.keys;
+    public string inputElevatorSourceUnityAxis = "Vertical";
+    public float inputElevatorSourceExpK = 2.0f;
+    public float inputElevatorKeySmoothFilter = 0.1f;
+    public float inputElevatorGlobalSmoothFilter = 0.25f;
+    public string inputElevatorKeyForIncrement = "down";
+    public string inputElevatorKeyForDecrement = "up";
+    public TAxisSource inputAileronsSource = TAxisSource.keys;
+    public string inputAileronsSourceUnityAxis = "Horizontal";
+    public float inputAileronsSourceExpK = 2.0f;
+    public float inputAileronsKeySmoothFilter = 0.1f;
+    public float inputAileronsGlobalSmoothFilter = 0.25f;
+    public string inputAileronsKeyForIncrement = "right";
+    public string inputAileronsKeyForDecrement = "left";
+    public TAxisSource inputRudderSource = TAxisSource.keys;
+    public string inputRudderSourceUnityAxis = "Mouse X";
+    public float inputRudderSourceExpK = 2.0f;
+    public float inputRudderKeySmoothFilter = 0.1f;
+    public float inputRudderGlobalSmoothFilter = 0.25f;
+    public string inputRudderKeyForIncrement = "e";
+    public string inputRudderKeyForDecrement = "q";
+
+    // trims and sensivity
+    public string inputTrimKey = "left alt";
+    public float inputTrimStep = 0.05f;
+    public float inputTrimMin = -0.25f;
+    public float inputTrimMax = 0.25f;
+    public float inputElevatorTrim = 0.0f;
+    public float inputAileronsTrim = 0.0f;
+    public float inputRudderTrim = 0.0f;
+    public string inputSensivityKeyForIncrement = "]";
+    public string inputSensivityKeyForDecrement = "[";
+    public float inputSensivity = 1.0f;
+    public float inputSensivityStep = 0.25f;
+    public float inputSensivityMin = 0.25f;
+    public float inputSensivityMax = 2.0f;
+
+    // gears, flaps, brakes, trails
+    public TAxisSource inputGearsSource = TAxisSource.keys;
+    public string inputGearsSourceUnityAxis = "Vertical";
+    public float inputGearsSourceExpK = 2.0f;
+    public float inputGearsKeySmoothFilter = 0.1f;
+    public float inputGearsGlobalSmoothFilter = 0.25f;
+    public string inputGearsKeyForToggle = "g";
+    public TAxisSource inputFlapsSource = TAxisSource.keys;
+    public string inputFlapsSourceUnityAxis = "Vertical";
+    public float inputFlapsSourceExpK = 2.0f;
+    public float inputFlapsKeySmoothFilter = 0.1f;
+    public float inputFlapsGlobalSmoothFilter = 0.25f;
+    public string inputFlapsKeyForToggle = "f";
+    public TAxisSource inputBrakesSource = TAxisSource.keys;
+    public string inputBrakesSourceUnityAxis = "Vertical";
+    public float inputBrakesSourceExpK = 2.0f;
+    public float inputBrakesKeySmoothFilter = 0.1f;
+    public float inputBrakesGlobalSmoothFilter = 0.25f;
+    public string inputBrakesKeyForIncrement = "b";
+    public TAxisSource inputTrailsSource = TAxisSource.keys;
+    public string inputTrailsSourceUnityAxis = "Vertical";
+    public float inputTrailsSourceExpK = 2.0f;
+    public float inputTrailsKeySmoothFilter = 0.1f;
+    public float inputTrailsGlobalSmoothFilter = 0.25f;
+    public string inputTrailsKeyForToggle = "t";
+
+    // HUD buttons and sounds
+    public GameObject touchGear;
+    public GameObject touchFlaps;
+    public GameObject touchairBreak;
+    public AudioClip soundGearup;
+    public AudioClip soundGeardn;
+    public AudioClip soundFlaps;
+
+    // input state
+    [HideInInspector]
+    public float kThrottle_aft, kThrottle_ntr, kThrottle_rev, kThrottle_ntr_time, kThrottle_ntr_multiplier = 1.0f;
+    [HideInInspector]
+    public float inputThrottle_internal, inputThrottle_internal2, inputThrottle_output;
+    [HideInInspector]
+    public float inputElevator_internal = 0.5f, inputElevator_output = 0.5f;
+    [HideInInspector]
+    public float inputAilerons_internal = 0.5f, inputAilerons_output = 0.5f;
+    [HideInInspector]
+    public float inputRudder_internal = 0.5f, inputRudder_output = 0.5f;
+    [HideInInspector]
+    public float inputGears_internal, inputGears_output, inputFlaps_internal, inputFlaps_output;
+    [HideInInspector]
+    public float inputBrakes_internal, inputBrakes_output, inputTrails_internal, inputTrails_output;
+    [HideInInspector]
+    public bool inputGears_internal_enabled, inputFlaps_internal_enabled, inputTrails_internal_enabled;
+    [HideInInspector]
+    public bool gearislem, airBreakaction, flapsaction;
+    [HideInInspector]
+    public AudioSource inputThrottleNitroSoundAudioSource;
+    [HideInInspector]
+    public Touch touch1;
+
+    // the parts
+    [HideInInspector]
+    public GSurface[] surfaces = new GSurface[0];
+    [HideInInspector]
+    public GPivot[] surfacepivots = new GPivot[0];
+    [HideInInspector]
+    public GDrive[] surfacedrives = new GDrive[0];
+    [HideInInspector]
+    public GTrail[] surfacetrails = new GTrail[0];
+    [HideInInspector]
+    public int surfaces_count, surfacepivots_count, surfacedrives_count, surfacetrails_count;
+    public LabeledSurfaceDesc[] labeled_surfaces = new LabeledSurfaceDesc[0];
+    public LabeledSurfacePivotDesc[] labeled_surfacepivots = new LabeledSurfacePivotDesc[0];
+    public LabeledSurfaceDriveDesc[] labeled_surfacedrives = new LabeledSurfaceDriveDesc[0];
+    public LabeledSurfaceTrailDesc[] labeled_surfacetrails = new LabeledSurfaceTrailDesc[0];
+    public LabeledSurfaceMiscDesc[] labeled_surfacemisc = new LabeledSurfaceMiscDesc[0];
+    [HideInInspector]
+    public int labeled_surfaces_count, labeled_surfacepivots_count, labeled_surfacedrives_count, labeled_surfacetrails_count;
+    [HideInInspector]
+    public float body_min_x, body_max_x, body_min_y, body_max_y, body_min_z, body_max_z, body_radius;
+    [HideInInspector]
+    public Vector3 body_center, center;
+
+    // simulation
+    public static GAircraft singleton;
+    public float globalSimulationScale = 1.0f;
+    public float globalDragMultiplier = 1.0f;
+    public float globalLiftMultiplier = 1.0f;
+    public bool globalApplyForceVectors = true;
+    public float stallAngle = 20.0f;
+    public float height = 0.0f;
+    public int simulationFirstFrames = 5;
+    public bool kineticsFiltersEnabled = true;
+    public float kineticsAngularVelocityFilter = 0.5f;
+    public float kineticsAngularVelocityLimit = 7.0f;
+    public float kineticsGroundEffectProbeMinDistance = 0.0f;
+    public int kineticsGroundEffectLayermask = -1;
+    public bool isPhysicsPaused, isSimulationPaused;
+    [HideInInspector]
+    public bool wasPaused, simulationFirstFrames_complete, simulationForcesActive, GAircraftDropPointVelocity;
+    [HideInInspector]
+    public Vector3 kineticsAngularVelocity_lastValue, speed_lastPosition, rigidbodyVelocity, rigidbodyVelocity_lastValue, neg_windspeed;
+    [HideInInspector]
+    public float speed, kineticsPropwash_internal, airdensity, kdrag, klift, distanceToGround, yPositionOfGround;
+    [HideInInspector]
+    public float floor_effect_add, floor_effect_ctr, total_effect_add, total_effect_ctr;
+    [HideInInspector]
+    public float stall, stalled_surfaces, laminar_surfaces, analysis_surfaces, total_surfaces, max_magnitude, max_magnitude_now;
+
+    // crash
+    public TCrashType crashType = TCrashType.airplane;
+    public float crashAcceleration1Threshold = 10.0f;
+    public float crashAcceleration1HoldTime = 0.0f;
+    public float crashAcceleration2Threshold = 2.0f;
+    public float crashAcceleration2HoldTime = 0.1f;
+    public float crashAccelerationFlippedThreshold = 0.2f;
+    [HideInInspector]
+    public bool isCrashed;
+    [HideInInspector]
+    public float ignoreCrashUntil, crashAcceleration1HoldTime_count, crashAcceleration2HoldTime_count;
+
+    // vibration
+    [HideInInspector]
+    public Vector3 vibrationDirection;
+    [HideInInspector]
+    public float vibrationAmplitude, vibrationAmplitudePeak, vibrationDuration, vibrationFrequency, vibrationTime, vibrationLastTime;
+
+    // trails
+    public int surfacetrails_points = 300;
+    [HideInInspector]
+    public int surfacetrails_interval_count;
+    [HideInInspector]
+    public Vector3 addTrails_value;
+    Transform tmp_transform;
+    LineRenderer tmp_lineRenderer;
+    Material tmp_lineRenderer_material;
+    Vector3 tmp_v, tmp_v1;
+
+    // log a line
+    void log(string text) {
+        Debug.Log(text);
+    }
 }

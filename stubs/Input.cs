@@ -18,16 +18,7 @@ public struct Touch
 	public TouchPhase phase { get; set; }
 }
 
-public enum KeyCode
-{
-	None,
-	A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-	Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-	Space, Return, Escape, Tab, Backspace,
-	UpArrow, DownArrow, LeftArrow, RightArrow,
-	LeftShift, RightShift, LeftControl, RightControl, LeftAlt, RightAlt,
-	Mouse0, Mouse1, Mouse2,
-}
+public enum KeyCode { Z }
 
 public static class Input
 {
@@ -99,9 +90,7 @@ public static class Input
 	public static bool GetKey(string name) => keys.Contains(name.ToLowerInvariant());
 	public static bool GetKeyDown(string name) { string k = name.ToLowerInvariant(); return keys.Contains(k) && !lastKeys.Contains(k); }
 	public static bool GetKeyUp(string name) { string k = name.ToLowerInvariant(); return !keys.Contains(k) && lastKeys.Contains(k); }
-	public static bool GetKey(KeyCode key) => GetKey(KeyName(key));
-	public static bool GetKeyDown(KeyCode key) => GetKeyDown(KeyName(key));
-	public static bool GetKeyUp(KeyCode key) => GetKeyUp(KeyName(key));
+	public static bool GetKey(KeyCode key) => GetKey(key.ToString());
 
 	public static bool GetMouseButton(int button) => GetKey("mouse " + button);
 	public static bool GetMouseButtonDown(int button) => GetKeyDown("mouse " + button);
@@ -136,34 +125,6 @@ public static class Input
 		foreach (string n in names)
 			if (keys.Contains(n)) return true;
 		return false;
-	}
-
-	static string KeyName(KeyCode key)
-	{
-		switch (key)
-		{
-			case KeyCode.Space: return "space";
-			case KeyCode.Return: return "return";
-			case KeyCode.Escape: return "escape";
-			case KeyCode.Tab: return "tab";
-			case KeyCode.Backspace: return "backspace";
-			case KeyCode.UpArrow: return "up";
-			case KeyCode.DownArrow: return "down";
-			case KeyCode.LeftArrow: return "left";
-			case KeyCode.RightArrow: return "right";
-			case KeyCode.LeftShift: return "left shift";
-			case KeyCode.RightShift: return "right shift";
-			case KeyCode.LeftControl: return "left ctrl";
-			case KeyCode.RightControl: return "right ctrl";
-			case KeyCode.LeftAlt: return "left alt";
-			case KeyCode.RightAlt: return "right alt";
-			case KeyCode.Mouse0: return "mouse 0";
-			case KeyCode.Mouse1: return "mouse 1";
-			case KeyCode.Mouse2: return "mouse 2";
-			case KeyCode.None: return string.Empty;
-		}
-		string s = key.ToString();
-		return s.StartsWith("Alpha", StringComparison.Ordinal) ? s.Substring(5) : s.ToLowerInvariant();
 	}
 
 	// Called by the frame: takes what the host set since the last frame.
