@@ -1,7 +1,108 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+using com.cytanor.InputManager;
+
 public static class Program
 {
+	// Plays a scene as the editor's play mode, one standard input line at a time, until the input ends or the game quits.
 	public static int Main(string[] args)
 	{
+		Action build;
+		if (args.Length != 1 || !Scenes.byName.TryGetValue(args[0], out build))
+		{
+			Console.WriteLine("Usage: Player SCENE < input.txt; scenes: " + string.Join(", ", Scenes.byName.Keys));
+			return 1;
+		}
+		Application.isEditor = true;
+		Engine.Reset();
+		build();
+		string line;
+		while (!Application.quitRequested && (line = Console.ReadLine()) != null)
+			Player.Run(line);
 		return 0;
+	}
+}
+
+/// <summary>
+/// Plays one input line: device input, a call to the input manager, or frames followed by what the screen shows.
+/// </summary>
+public static class Player
+{
+	public static void Run(string line)
+	{
+		line = line.Trim();
+		if (line.Length == 0 || line.StartsWith("#")) return;
+		int space = line.IndexOf(' ');
+		string verb = space < 0 ? line : line.Substring(0, space);
+		string rest = space < 0 ? string.Empty : line.Substring(space + 1).Trim();
+		string[] a = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		float x, y, z;
+		int n;
+		switch (verb)
+		{
+			case "key" when rest.Length > 0:
+				Input.SetKey(rest, true);
+				return;
+			case "release" when rest.Length > 0:
+				Input.SetKey(rest, false);
+				return;
+			case "mouse" when a.Length == 2 && Number(a[0], out x) && Number(a[1], out y):
+				Input.mousePosition = new Vector3(x, y, 0);
+				return;
+			case "touch" when a.Length == 3 && int.TryParse(a[0], out n) && Number(a[1], out x) && Number(a[2], out y):
+				Input.SetTouch(n, new Vector2(x, y));
+				return;
+			case "untouch" when a.Length == 1 && int.TryParse(a[0], out n):
+				Input.EndTouch(n);
+				return;
+			case "accel" when a.Length == 3 && Number(a[0], out x) && Number(a[1], out y) && Number(a[2], out z):
+				Input.acceleration = new Vector3(x, y, z);
+				return;
+			case "config" when a.Length >= 2:
+				string config = GInputManager.configInterface(a[0], rest.Substring(a[0].Length).Trim());
+				Console.WriteLine("config " + a[0] + ": " + (config ?? "null"));
+				return;
+			case "get" when rest.Length > 0:
+				try
+				{
+					Console.WriteLine(rest + ": axis " + GInput.GetAxis(rest).ToString("0.####", CultureInfo.InvariantCulture) + ", button " + GInput.GetButton(rest));
+				}
+				catch (UnityException e)
+				{
+					Console.WriteLine("Error: " + e.Message);
+				}
+				return;
+			case "frames" when a.Length == 1 && int.TryParse(a[0], out n) && n >= 0:
+				for (int i = 0; i < n; i++)
+				{
+					Engine.RunFrame();
+					if (Application.quitRequested) return;
+				}
+				PrintScreen();
+				return;
+		}
+		Console.WriteLine("Error: not understood, skipped: " + line);
+	}
+
+	static bool Number(string s, out float value) =>
+		float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+
+	// The last frame's GUI controls, then each GUIText, then each object with its rotation, velocity and texture rectangle.
+	static void PrintScreen()
+	{
+		Console.WriteLine("-- frame " + Time.frameCount);
+		foreach (GUI.Control c in GUI.controls)
+			Console.WriteLine(c.kind + " " + c.rect + " \"" + c.text.Replace("\n", "\\n") + "\"");
+		foreach (GameObject go in Engine.objects)
+			if (go.activeSelf && go.guiText != null)
+				Console.WriteLine("GUIText " + go.name + ":\n  " + go.guiText.text.TrimEnd().Replace("\n", "\n  "));
+		foreach (GameObject go in Engine.objects)
+		{
+			string s = go.name + " " + go.transform.position + " rotation " + go.transform.eulerAngles;
+			if (go.rigidbody != null) s += " velocity " + go.rigidbody.velocity;
+			if (go.guiTexture != null) s += " texture " + go.guiTexture.pixelInset;
+			Console.WriteLine(go.activeSelf ? s : s + " (inactive)");
+		}
 	}
 }
