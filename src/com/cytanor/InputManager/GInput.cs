@@ -65,10 +65,11 @@ namespace com.cytanor.InputManager
 				return Input.GetKeyDown(name);
 			}
 			int frame;
+			bool wasHeld;
 			if (!keyFrame.TryGetValue(name, out frame) || frame != Time.frameCount)
 			{
 				bool held = GetButton(name);
-				keyDown[name] = held && !(frame == Time.frameCount - 1 && keyHeld[name]);
+				keyDown[name] = held && !(frame == Time.frameCount - 1 && keyHeld.TryGetValue(name, out wasHeld) && wasHeld);
 				keyHeld[name] = held;
 				keyFrame[name] = Time.frameCount;
 			}
