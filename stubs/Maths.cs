@@ -20,20 +20,10 @@ public struct Vector2
 
 	public float sqrMagnitude => x * x + y * y;
 	public float magnitude => (float)Math.Sqrt(sqrMagnitude);
-	public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 
 	public void Set(float x, float y) { this.x = x; this.y = y; }
 
-	public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
-	public static Vector2 Scale(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
-	public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-	public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 
-	public static float Angle(Vector2 from, Vector2 to)
-	{
-		float d = Mathf.Clamp(Dot(from.normalized, to.normalized), -1, 1);
-		return (float)Math.Acos(d) * Mathf.Rad2Deg;
-	}
 
 	public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 	public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
@@ -77,14 +67,7 @@ public struct Vector3
 	public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 	public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 	public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-	public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
-	public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 
-	public static float Angle(Vector3 from, Vector3 to)
-	{
-		float d = Mathf.Clamp(Dot(from.normalized, to.normalized), -1, 1);
-		return (float)Math.Acos(d) * Mathf.Rad2Deg;
-	}
 
 	// Turns current towards target by at most maxRadiansDelta and moves its length towards target's by at most maxMagnitudeDelta.
 	public static Vector3 RotateTowards(Vector3 current, Vector3 target, float maxRadiansDelta, float maxMagnitudeDelta)
@@ -247,7 +230,6 @@ public struct Rect
 public static class Mathf
 {
 	public const float PI = (float)Math.PI;
-	public const float Deg2Rad = PI / 180f;
 	public const float Rad2Deg = 180f / PI;
 
 	public static float Abs(float f) => Math.Abs(f);
@@ -260,7 +242,6 @@ public static class Mathf
 	public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 	public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
 	public static float Clamp01(float value) => Clamp(value, 0, 1);
-	public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 	public static float Sqrt(float f) => (float)Math.Sqrt(f);
 	public static float Pow(float f, float p) => (float)Math.Pow(f, p);
 	public static float Sin(float f) => (float)Math.Sin(f);
@@ -270,7 +251,6 @@ public static class Mathf
 	// Halves round to the even neighbour.
 	public static float Round(float f) => (float)Math.Round(f);
 	public static int RoundToInt(float f) => (int)Math.Round(f);
-	public static bool Approximately(float a, float b) => Math.Abs(a - b) <= Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), 1e-6f);
 
 	internal static string F1(float f) => f.ToString("F1", CultureInfo.InvariantCulture);
 	internal static string F2(float f) => f.ToString("F2", CultureInfo.InvariantCulture);

@@ -95,19 +95,7 @@ public class AudioClip : Object
 
 public class AudioSource : Component
 {
-	public AudioClip clip { get; set; }
 	public float volume { get; set; } = 1;
-	public float pitch { get; set; } = 1;
-	public bool loop { get; set; }
-	public bool isPlaying { get; private set; }
 
-	public void Play()
-	{
-		isPlaying = true;
-		Print(clip);
-	}
-
-	public void PlayOneShot(AudioClip clip, float volumeScale) => Print(clip);
-
-	static void Print(AudioClip clip) => Console.Out.WriteLine("Sound: " + (clip != null ? clip.name : "(none)"));
+	public void PlayOneShot(AudioClip clip, float volumeScale) => Console.Out.WriteLine("Sound: " + (clip != null ? clip.name : "(none)"));
 }
