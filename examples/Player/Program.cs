@@ -91,7 +91,7 @@ public static class Player
 	// The last frame's GUI controls, then each GUIText, then each object with its rotation, velocity and texture rectangle.
 	static void PrintScreen()
 	{
-		Console.WriteLine("-- frame " + Time.frameCount);
+		Console.WriteLine("-- frame " + Time.frameCount + (Screen.lockCursor ? " (cursor locked)" : string.Empty));
 		foreach (GUI.Control c in GUI.controls)
 			Console.WriteLine(c.kind + " " + c.rect + " \"" + c.text.Replace("\n", "\\n") + "\"");
 		foreach (GameObject go in Engine.objects)
