@@ -1,6 +1,7 @@
 // A stand-in for the Unity engine, written for this project: the player loop, driven by the host.
 // A frame: time advances one fixed step; input takes the host's device state; GUI records are cleared;
-// then, for components on active objects: Awake (once), Start (once), FixedUpdate, rigid body steps, Update, OnGUI.
+// then, for components on active objects: Awake (once, where adding the component didn't run it), Start (once),
+// FixedUpdate, rigid body steps, Update, OnGUI. Awake runs when a component is added to an active object.
 // Messages are the scripts' parameterless methods of those names, found by reflection. Components added
 // during a frame join from the next frame. An exception in a message is printed ("Error: ...") and the frame goes on.
 using System;
@@ -63,12 +64,7 @@ public static class Engine
 		List<Component> frame = new List<Component>();
 		foreach (GameObject go in all.ToArray()) frame.AddRange(go.components);
 
-		foreach (Component c in frame)
-			if (c is MonoBehaviour && !c.awoken && Live(c))
-			{
-				c.awoken = true;
-				Send(c, "Awake");
-			}
+		foreach (Component c in frame) Wake(c);
 		foreach (Component c in frame)
 			if (c is MonoBehaviour && c.awoken && !c.started && Live(c))
 			{
@@ -80,6 +76,16 @@ public static class Engine
 			if (c is Rigidbody rb && Live(c)) rb.Integrate(dt);
 		SendAll(frame, "Update");
 		SendAll(frame, "OnGUI");
+	}
+
+	// Awake, once, for a script on an active object.
+	internal static void Wake(Component c)
+	{
+		if (c is MonoBehaviour && !c.awoken && Live(c))
+		{
+			c.awoken = true;
+			Send(c, "Awake");
+		}
 	}
 
 	static bool Live(Component c) => c.gameObject != null && c.gameObject.activeInHierarchy;

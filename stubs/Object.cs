@@ -145,6 +145,7 @@ public class GameObject : Object
 		Component c = (Component)Activator.CreateInstance(type, true);
 		c.gameObject = this;
 		components.Add(c);
+		Engine.Wake(c);
 		return c;
 	}
 

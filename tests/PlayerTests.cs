@@ -129,6 +129,39 @@ public class PlayerTests
 	}
 
 	[Fact]
+	public void Fps_WithAbsoluteMouseX_TurnsTheBodyToTheAccumulatedAxis()
+	{
+		Start(Scenes.Fps);
+		Run("frames 1");
+		string output = Run("config Mouse X type=axis;source1=unity:Mouse X;absolute=true");
+		Assert.StartsWith("config Mouse X: type=axis;", output);
+		Run("mouse 100 0", "frames 1", "mouse 120 0", "frames 1", "mouse 110 0", "frames 1");
+		Assert.Equal((10 + 2 - 1) * 5, Find("Body").eulerAngles.y, 2);
+	}
+
+	[Fact]
+	public void Config_BeforeTheFirstFrame_Stands()
+	{
+		Start(Scenes.Fps);
+		Run("config Jump type=button;source1=key:x", "frames 1");
+		Assert.Equal("key:x", JumpSource());
+	}
+
+	[Fact]
+	public void Aircraft_SliderMovesTheThrottle_AndBackToIdle()
+	{
+		Start(Scenes.Aircraft);
+		GAircraft.LabeledSurfaceDriveDesc drive = GameObject.Find("Engine").GetComponent<GDrive>().desc;
+		Rigidbody body = GameObject.Find("Aircraft").rigidbody;
+		Run("frames 1", "slider SpeedSlider 0.8", "frames 50");
+		float thrust = drive.drive_output, speed = body.velocity.z;
+		Run("frames 50");
+		Assert.True(drive.drive_output > thrust && body.velocity.z > speed + 1);
+		Run("slider SpeedSlider 0", "frames 200");
+		Assert.Equal(0.1f * 5000, drive.drive_output, 1);
+	}
+
+	[Fact]
 	public void Jetpack_StrafingTiltsWhileJumping_AndThrustLeansForwardWhenRising()
 	{
 		Start(Scenes.Jetpack);

@@ -59,19 +59,32 @@ public static class Player
 			case "accel" when a.Length == 3 && Number(a[0], out x) && Number(a[1], out y) && Number(a[2], out z):
 				Input.acceleration = new Vector3(x, y, z);
 				return;
-			case "config" when a.Length >= 2:
-				string config = GInputManager.configInterface(a[0], rest.Substring(a[0].Length).Trim());
-				Console.WriteLine("config " + a[0] + ": " + (config ?? "null"));
+			case "config" when rest.IndexOf('=') > 0:
+				// The name is the words before the first word that holds '='.
+				int cut = rest.LastIndexOf(' ', rest.IndexOf('='));
+				if (cut < 0) break;
+				string name = rest.Substring(0, cut);
+				string config = GInputManager.configInterface(name, rest.Substring(cut + 1));
+				Console.WriteLine("config " + name + ": " + (config ?? "null"));
 				return;
 			case "get" when rest.Length > 0:
 				try
 				{
-					Console.WriteLine(rest + ": axis " + GInput.GetAxis(rest).ToString("0.####", CultureInfo.InvariantCulture) + ", button " + GInput.GetButton(rest));
+					// One read: an input's button is its axis read as GInput.GetButton reads it (each input
+					// implements one of the two); a Unity axis has no state that a second read advances.
+					float axis = GInput.GetAxis(rest);
+					bool button = GInputManager.getInterface(rest) != null ? axis != 0 : GInput.GetButton(rest);
+					Console.WriteLine(rest + ": axis " + axis.ToString("0.####", CultureInfo.InvariantCulture) + ", button " + button);
 				}
 				catch (UnityException e)
 				{
 					Console.WriteLine("Error: " + e.Message);
 				}
+				return;
+			case "slider" when a.Length >= 2 && Number(a[a.Length - 1], out x):
+				GameObject slider = GameObject.Find(rest.Substring(0, rest.LastIndexOf(' ')));
+				if (slider == null || slider.GetComponent<UISlider>() == null) break;
+				slider.GetComponent<UISlider>().value = x;
 				return;
 			case "frames" when a.Length == 1 && int.TryParse(a[0], out n) && n >= 0:
 				for (int i = 0; i < n; i++)
@@ -88,7 +101,8 @@ public static class Player
 	static bool Number(string s, out float value) =>
 		float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 
-	// The last frame's GUI controls, then each GUIText, then each object with its rotation, velocity and texture rectangle.
+	// The last frame's GUI controls, then each GUIText, then each object with its rotation, velocity, texture rectangle,
+	// slider value, sprite name and line's point count.
 	static void PrintScreen()
 	{
 		Console.WriteLine("-- frame " + Time.frameCount + (Screen.lockCursor ? " (cursor locked)" : string.Empty));
@@ -102,6 +116,9 @@ public static class Player
 			string s = go.name + " " + go.transform.position + " rotation " + go.transform.eulerAngles;
 			if (go.rigidbody != null) s += " velocity " + go.rigidbody.velocity;
 			if (go.guiTexture != null) s += " texture " + go.guiTexture.pixelInset;
+			if (go.GetComponent<UISlider>() != null) s += " slider " + go.GetComponent<UISlider>().value.ToString("0.###", CultureInfo.InvariantCulture);
+			if (go.GetComponent<UISprite>() != null) s += " sprite " + go.GetComponent<UISprite>().spriteName;
+			if (go.GetComponent<LineRenderer>() != null) s += " line points " + go.GetComponent<LineRenderer>().GetPointCount();
 			Console.WriteLine(go.activeSelf ? s : s + " (inactive)");
 		}
 	}
