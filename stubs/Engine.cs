@@ -1,7 +1,7 @@
 // A stand-in for the Unity engine, written for this project: the player loop, driven by the host.
 // A frame: time advances one fixed step; input takes the host's device state; GUI records are cleared;
-// then, for components on active objects: Awake (once, where adding the component didn't run it), Start (once),
-// FixedUpdate, rigid body steps, Update, OnGUI. Awake runs when a component is added to an active object.
+// then, for components on active objects: Awake (once; adding a script to an active object runs it at once),
+// Start (once), FixedUpdate, rigid body steps, Update, OnGUI.
 // Messages are the scripts' parameterless methods of those names, found by reflection. Components added
 // during a frame join from the next frame. An exception in a message is printed ("Error: ...") and the frame goes on.
 using System;
