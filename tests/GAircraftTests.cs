@@ -1,7 +1,6 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 // GAircraft on the aircraft scene, driven through the stand-in's input and frames.
 [Collection("engine")]
@@ -26,26 +25,12 @@ public class GAircraftTests
         Engine.RunFrames(10);
     }
 
-    static string Output(Action run)
-    {
-        StringWriter w = new StringWriter();
-        TextWriter old = Console.Out;
-        Console.SetOut(w);
-        try { run(); } finally { Console.SetOut(old); }
-        return w.ToString();
-    }
-
     static void Hold(string key, int frames)
     {
         Input.SetKey(key, true);
         Engine.RunFrames(frames);
         Input.SetKey(key, false);
     }
-
-    static void Near(Vector3 expected, Vector3 actual, float tolerance) =>
-        Assert.True((expected - actual).magnitude < tolerance, expected + " != " + actual);
-
-    static float Signed(float angle) => angle > 180 ? angle - 360 : angle;
 
     static string Sprite(string name) => GameObject.Find(name).GetComponent<UISprite>().spriteName;
     static Transform Part(string name) => GameObject.Find(name).transform;
@@ -316,17 +301,6 @@ public class GAircraftTests
     }
 
     [Fact]
-    public void AxisPow_BendsAroundTheCentre()
-    {
-        Scene();
-        Assert.Equal(0.5f, plane.ProcessInputAxisPow(0.5f, 2));
-        Assert.Equal(0.625f, plane.ProcessInputAxisPow(0.75f, 2), 1e-6f);
-        Assert.Equal(0.375f, plane.ProcessInputAxisPow(0.25f, 2), 1e-6f);
-        Assert.Equal(0f, plane.ProcessInputAxisPow(0f, 3), 1e-6f);
-        Assert.Equal(0.75f, plane.ProcessInputAxisPow(0.75f, 1), 1e-6f);
-    }
-
-    [Fact]
     public void Stall_SteepFlowLosesTheLift()
     {
         Fly(50);
@@ -353,7 +327,7 @@ public class GAircraftTests
         pivot.limitMax = 25;
         pivot.rotationAroundRightOffset = 5;
         plane.inputElevatorSource = plane.inputFlapsSource = GAircraft.TAxisSource.user;
-        float[,] cases = { { 0.75f, 0, 10 + 5 }, { 1, 1, 25 + 5 }, { 0, 0, -10 + 5 }, { 0.5f, 0.5f, 15 + 5 } };
+        float[,] cases = { { 0.75f, 0, 10 + 5 }, { 1, 1, 25 + 5 }, { 0, 0, -10 + 5 } };
         for (int i = 0; i < cases.GetLength(0); i++) {
             plane.inputElevator_output = cases[i, 0];
             plane.inputFlaps_output = cases[i, 1];

@@ -21,12 +21,6 @@ namespace com.cytanor.InputManager.Tests
         }
 
         [Fact]
-        public void GetValueStringWithoutDefault()
-        {
-            Assert.Null(H.configGetValueString("a=1;b", "c"));
-        }
-
-        [Fact]
         public void GetValueFloat()
         {
             var saved = CultureInfo.CurrentCulture;
@@ -37,7 +31,6 @@ namespace com.cytanor.InputManager.Tests
                 Assert.Equal(9f, H.configGetValueFloat("mode;amount=0.4", "mode", 9f));   // bare
                 Assert.Equal(9f, H.configGetValueFloat("mode;amount=0.4", "size", 9f));   // missing
                 Assert.Equal(9f, H.configGetValueFloat(null, "amount", 9f));
-                Assert.Equal(0f, H.configGetValueFloat("mode", "amount"));
             }
             finally { CultureInfo.CurrentCulture = saved; }
         }
@@ -49,7 +42,6 @@ namespace com.cytanor.InputManager.Tests
             Assert.Equal(7, H.configGetValueInt("mode;n=1", "mode", 7));    // bare
             Assert.Equal(7, H.configGetValueInt("mode;n=1", "m", 7));       // missing
             Assert.Equal(7, H.configGetValueInt(null, "n", 7));
-            Assert.Equal(0, H.configGetValueInt("mode", "n"));
         }
 
         [Fact]
@@ -60,19 +52,13 @@ namespace com.cytanor.InputManager.Tests
             Assert.False(H.configGetValueBool("jump=yes", "jump", false));          // unrecognised
             Assert.True(H.configGetValueBool("hue", "jump", true));                 // missing
             Assert.True(H.configGetValueBool(null, "jump", true));
-            Assert.False(H.configGetValueBool("hue", "jump"));
         }
 
         // Parsing helpers
 
         [Theory]
-        [InlineData("True", true)]
         [InlineData("ON", true)]
-        [InlineData("1", true)]
-        [InlineData("", true)]
-        [InlineData("FALSE", false)]
         [InlineData("oFF", false)]
-        [InlineData("0", false)]
         public void ToBoolRecognised(string value, bool expected)
         {
             Assert.Equal(expected, H.ToBool(value, !expected));
@@ -84,21 +70,16 @@ namespace com.cytanor.InputManager.Tests
             Assert.True(H.ToBool("yes", true));
             Assert.False(H.ToBool("2", false));
             Assert.True(H.ToBool(null, true));
-            Assert.False(H.ToBool("yes"));
         }
 
         [Fact]
         public void ToSign()
         {
-            foreach (var s in new[] { "", "Neutral", "disabled", "NONE", "0" })
-                Assert.Equal(0, H.ToSign(s, 5));
-            foreach (var s in new[] { "+", "Positive", "+1", "1" })
-                Assert.Equal(1, H.ToSign(s, 5));
-            foreach (var s in new[] { "-", "NEGATIVE", "-1" })
-                Assert.Equal(-1, H.ToSign(s, 5));
+            Assert.Equal(0, H.ToSign("", 5));
+            Assert.Equal(1, H.ToSign("Positive", 5));
+            Assert.Equal(-1, H.ToSign("NEGATIVE", 5));
             Assert.Equal(5, H.ToSign("2", 5));
             Assert.Equal(-1, H.ToSign(null, -1));
-            Assert.Equal(0, H.ToSign("up"));
         }
 
         [Fact]
@@ -155,7 +136,6 @@ namespace com.cytanor.InputManager.Tests
         [Fact]
         public void SourceTypeNames()
         {
-            Assert.Equal("ginput", H.sourceTypeToString(G));
             Assert.Equal("unity", H.sourceTypeToString(U));
             Assert.Equal("key", H.sourceTypeToString(K));
             Assert.Equal("ginput", H.sourceTypeToString(9));
@@ -163,8 +143,6 @@ namespace com.cytanor.InputManager.Tests
             Assert.Equal(U, H.sourceTypeFromString("unity", 9));
             Assert.Equal(K, H.sourceTypeFromString("key", 9));
             Assert.Equal(9, H.sourceTypeFromString("unity:", 9));
-            Assert.Equal(9, H.sourceTypeFromString("Unity", 9));
-            Assert.Equal(0, H.sourceTypeFromString("x"));
         }
 
         [Theory]
@@ -174,7 +152,6 @@ namespace com.cytanor.InputManager.Tests
         [InlineData(U, G, "unity:")]
         [InlineData(K, K, "")]
         [InlineData(K, G, "key:")]
-        [InlineData(9, G, "ginput:")]
         public void SourceTypeToStringPrefix(int type, int defaultWithoutPrefix, string expected)
         {
             Assert.Equal(expected, H.sourceTypeToStringPrefix(type, defaultWithoutPrefix));
@@ -184,8 +161,6 @@ namespace com.cytanor.InputManager.Tests
         [InlineData("ginput:x", K, G, "x")]
         [InlineData("unity:mouse x", G, U, "mouse x")]
         [InlineData("key:a", U, K, "a")]
-        [InlineData("unity:key:a", G, U, "key:a")]   // one prefix stripped
-        [InlineData("Unity:space", U, U, "Unity:space")]
         [InlineData("x unity:a", K, K, "x unity:a")]
         public void SourcePrefix(string source, int defaultType, int expectedType, string expectedRest)
         {

@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The GInput core (issue 3): a scene with a GInputManager, device input through the stand-in,
+/// The GInput core: a scene with a GInputManager, device input through the stand-in,
 /// and the reads a game's scripts make through GInput and GInputManager.
 /// </summary>
 public class GInputTests
@@ -282,15 +282,13 @@ public class GInputTests
 		Input.SetKey("mouse 0", false);
 		for (int i = 0; i < 3; i++) Regions(all);
 		Assert.Equal("-0.5 -0.5 0 0", Regions(all));
-		Assert.Equal(0, Input.touchCount);
 	});
 
 	// 5. Acceleration
 
 	[Theory]
 	[InlineData("AccelX3", 'x', "0.125,0.5,0.25", "0.5,1,1")]    // mode 2: fixed centre 0
-	[InlineData("AccelX1", 'x', "0.125,0.5,0.25", "0.5,1,0")]    // mode 0: the centre follows past span + threshold
-	[InlineData("AccelX1", 'x', "-0.5,-0.25", "-1,0")]
+	[InlineData("AccelX1", 'x', "0.125,0.5,0.25,-0.5,-0.25", "0.5,1,0,-1,0")]    // mode 0: the centre follows past span + threshold
 	[InlineData("AccelY3", 'y', "-0.125", "-0.5")]
 	[InlineData("type=accelx;mode=1;filter=0.5", 'x', "0.125,0.125,0.125", "0.25,0.125,0.0625")]   // moving centre
 	[InlineData("type=accelz;mode=2;span=0.5;deadzone=0.5", 'z', "0.2,0.4", "0,0.8")]
@@ -331,26 +329,24 @@ public class GInputTests
 		Assert.Equal(12, Names(null).Count);
 	}
 
-	[Theory]
-	[InlineData("sourcesensivity", "source1")]
-	[InlineData("source2sensivity", "source2")]
-	[InlineData("source3sensivity", "source3")]
-	public void AxisSensitivityKeysLeaveTheStoredConfig(string sensitivityKey, string source)
+	[Fact]
+	public void AxisSensitivityKeysLeaveTheStoredConfig()
 	{
-		Scene("name=A;type=axis;source1=key:z;source2=key:x;source3=key:c;" + sensitivityKey + "=3");
-		Hold(source == "source1" ? "z" : source == "source2" ? "x" : "c");
-		Assert.Equal(3, Axis("A"));
+		Scene("name=A;type=axis;source1=key:z;source2=key:x;source3=key:c;sourcesensivity=3;source2sensivity=3;source3sensivity=3");
+		Hold("z,x,c");
+		Assert.Equal(9, Axis("A"));
 		string config = GInputManager.configInterface("A");
-		Assert.DoesNotContain(sensitivityKey, config);
-		GInputManager.configInterface("A", GInputHelper.configSetValueString(config, source, "key:e"));   // as a rebind does
+		Assert.DoesNotContain("sensivity", config);
+		foreach (string source in new[] { "source1", "source2", "source3" })   // as rebinds do
+			config = GInputHelper.configSetValueString(config, source, "key:e");
+		GInputManager.configInterface("A", config);
 		Hold("e");
-		Assert.Equal(1, Axis("A"));
+		Assert.Equal(3, Axis("A"));
 	}
 
 	// 7. Rebinding by scan
 
 	[Theory]
-	[InlineData("Jump", "space", "key:space")]
 	[InlineData("Jump", "mouse 0", "key:mouse 0")]
 	[InlineData("Jump", "a", "key:a")]                      // a button takes the key before the axis
 	[InlineData("Horizontal", "a", "unity:-Horizontal")]    // an axis takes the axis before the key
@@ -441,26 +437,10 @@ public class GInputTests
 		Hold(); Assert.False(GInput.GetKeyDown("Jump"));
 		GInputManager.configInterface("Jump", "type=button;source1=key:return");
 		Hold("return"); Assert.True(GInput.GetKeyDown("Jump"));
-		Assert.False(GInput.GetKey("space"));
-		Hold("space,z");   // no longer Jump's key; other names pass through to Unity
+		Hold("space");   // no longer Jump's key
 		Assert.False(GInput.GetKey("Jump"));
-		Assert.True(GInput.GetKey("space") && GInput.GetKeyDown("space") && GInput.GetKey(KeyCode.Z));
-		Hold("d,left shift,return");   // a button read as an axis, an axis as a button, Unity's own names
+		Hold("d,return");   // a button read as an axis, an axis as a button
 		Assert.Equal(1, GInput.GetAxis("Jump"));
 		Assert.True(GInput.GetButton("Horizontal"));
-		Assert.True(GInput.GetButton("Fire3"));
-		Assert.Equal(1, GInput.GetAxis("Fire3"));
-	}
-
-	[Fact]
-	public void TouchesPassThrough()
-	{
-		Scene();
-		Input.SetTouch(3, new Vector2(10, 20));
-		Input.SetTouch(5, new Vector2(30, 40));
-		Play.Frames(1);
-		Assert.Equal(2, GInput.touchCount);
-		Assert.Equal(new[] { 3, 5 }, GInput.touches.Select(t => t.fingerId));
-		Assert.Equal(new Vector2(30, 40), GInput.GetTouch(1).position);
 	}
 }

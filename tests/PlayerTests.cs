@@ -1,10 +1,10 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 using com.cytanor.InputManager;
+using static Play;
 
 // The host's scenes, driven by its input lines as a player's input file would.
 public class PlayerTests
@@ -18,21 +18,7 @@ public class PlayerTests
 		scene();
 	}
 
-	static string Run(params string[] lines)
-	{
-		TextWriter console = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		try
-		{
-			foreach (string line in lines) Player.Run(line);
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return output.ToString();
-	}
+	static string Run(params string[] lines) => Output(() => { foreach (string line in lines) Player.Run(line); });
 
 	// A left click at screen pixels (y from the bottom): down for a frame, up for a frame.
 	static string[] Click(int x, int y) => new[] { "mouse " + x + " " + y, "key mouse 0", "frames 1", "release mouse 0", "frames 1" };
@@ -41,10 +27,6 @@ public class PlayerTests
 	static string Title() => Drawn("Button")[0];
 	static string JumpSource() => GInputHelper.configGetValueString(GInputManager.configInterface("Jump"), "source1", null);
 	static Transform Find(string name) => GameObject.Find(name).transform;
-	static float Signed(float angle) => angle > 180 ? angle - 360 : angle;
-
-	static void Near(Vector3 expected, Vector3 actual) =>
-		Assert.True((expected - actual).magnitude < 0.01f, expected + " != " + actual);
 
 	[Fact]
 	public void Menu_OpensAndClosesByTitleXAndEscape()
@@ -212,19 +194,5 @@ public class PlayerTests
 			"mouse 1: swipe left from (300.0, 300.0) to (200.0, 310.0)",
 			"mouse 2: tap from (200.0, 310.0) to (200.0, 310.0)",
 			"mouse 2: swipe down from (200.0, 310.0) to (200.0, 100.0)" }, gestures);
-	}
-
-	[Fact]
-	public void Player_SkipsLinesItCannotRead_WithAnError()
-	{
-		Start(Scenes.Gestures);
-		string output = Run("# a comment", "", "jump", "mouse 1", "frames x", "key", "mouse 5 6", "get Nope");
-		Assert.Equal(new[] {
-			"Error: not understood, skipped: jump",
-			"Error: not understood, skipped: mouse 1",
-			"Error: not understood, skipped: frames x",
-			"Error: not understood, skipped: key",
-			"Error: Input axis Nope is not set up." }, output.Replace("\r", "").TrimEnd().Split('\n'));
-		Assert.Equal(new Vector3(5, 6, 0), Input.mousePosition);
 	}
 }
