@@ -423,7 +423,7 @@ public class GInputTests
 	// 10. Keys and touches
 
 	[Fact]
-	public void KeysOfAnInputReadItsButtonOthersPassThrough()
+	public void KeysOfAnInputReadItsButton_AndAxesAndButtonsReadAsEachOther()
 	{
 		SceneHolding("space");   // held from the first frame
 		int[] down = new int[3];
