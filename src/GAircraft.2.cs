@@ -165,6 +165,9 @@ public partial class GAircraft : MonoBehaviour {
 
     // kinetics: measure the speed, apply the filtered angular velocity (from ProcessLiftnDrag_in_update)
     void ProcessKinetics() {
+        // a step missed (a pause): the last positions are stale, measure as the first steps do
+        if (Time.time > speed_lastTime + Time.fixedDeltaTime * 1.5f) GAircraftDropPointVelocity = true;
+        speed_lastTime = Time.time;
         if (GAircraftDropPointVelocity) {
             kineticsAngularVelocity_lastValue = rigidbody.angularVelocity;
         } else {

@@ -1255,7 +1255,7 @@ public partial class GAircraft : MonoBehaviour {
     [HideInInspector]
     public Vector3 kineticsAngularVelocity_lastValue, speed_lastPosition, rigidbodyVelocity, rigidbodyVelocity_lastValue, neg_windspeed;
     [HideInInspector]
-    public float speed, kineticsPropwash_internal, airdensity, kdrag, klift, distanceToGround, yPositionOfGround;
+    public float speed, speed_lastTime, kineticsPropwash_internal, airdensity, kdrag, klift, distanceToGround, yPositionOfGround;
     [HideInInspector]
     public float floor_effect_add, floor_effect_ctr, total_effect_add, total_effect_ctr;
     [HideInInspector]

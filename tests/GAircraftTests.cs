@@ -202,6 +202,9 @@ public class GAircraftTests
         Assert.Equal(v, plane.rigidbody.velocity);
         Assert.Equal(0.5f, plane.inputElevator_output, 0.01f);
         plane.isSimulationPaused = false;
+        Engine.RunFrame();
+        Near(v, plane.rigidbody.velocity, 1);
+        Assert.Equal(v.magnitude, plane.speed, 1f);
         Hold("down", 10);
         Assert.NotEqual(v, plane.rigidbody.velocity);
         Assert.True(plane.inputElevator_output > 0.6f);
