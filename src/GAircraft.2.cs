@@ -95,88 +95,104 @@ public partial class GAircraft : MonoBehaviour {
 		
 	}
 
-    // lift and drag of one part (a GSurface or a labeled surface), into .drag and .lift: the 2nd pass applies them
-    void ProcessLiftnDragOfElement(GSurface gsurf, LabeledSurfaceDesc gsurfdesc) {
-        if (gsurf != null) {
-            gsurfdesc = gsurf.desc;
-        }
-        Transform part = gsurfdesc.gameObject.transform;
-        if (GAircraftDropPointVelocity) {
-            gsurfdesc.lastPosition = part.position;
-        }
+	// lift and drag of one part (a GSurface or a labeled surface), into .drag and .lift: the 2nd pass applies them
+	void ProcessLiftnDragOfElement(GSurface gsurf, LabeledSurfaceDesc gsurfdesc)
+	{
+		if (gsurf != null)
+		{
+			gsurfdesc = gsurf.desc;
+		}
+		Transform part = gsurfdesc.gameObject.transform;
+		if (GAircraftDropPointVelocity)
+		{
+			gsurfdesc.lastPosition = part.position;
+		}
 
-        // the air flowing over the part, in its own axes
-        Vector3 flow = part.InverseTransformDirection(-((part.position - gsurfdesc.lastPosition) / Time.fixedDeltaTime + neg_windspeed));
-        gsurfdesc.lastPosition = part.position;
-        float e = gsurfdesc.coefficientExponent;
+		// the air flowing over the part, in its own axes
+		Vector3 flow = part.InverseTransformDirection(-((part.position - gsurfdesc.lastPosition) / Time.fixedDeltaTime + neg_windspeed));
+		gsurfdesc.lastPosition = part.position;
+		float e = gsurfdesc.coefficientExponent;
 
-        // drag along each axis, with the flow
-        Vector3 drag = new Vector3(
-            Mathf.Sign(flow.x) * SurfaceForce(kdrag, (flow.x > 0) ? gsurfdesc.coefficientXDragWhenXPositiveFlow : gsurfdesc.coefficientXDragWhenXNegativeFlow, gsurfdesc.cachedXSurface, flow.x, e),
-            Mathf.Sign(flow.y) * SurfaceForce(kdrag, (flow.y > 0) ? gsurfdesc.coefficientYDragWhenYPositiveFlow : gsurfdesc.coefficientYDragWhenYNegativeFlow, gsurfdesc.cachedYSurface, flow.y, e),
-            Mathf.Sign(flow.z) * SurfaceForce(kdrag, (flow.z > 0) ? gsurfdesc.coefficientZDragWhenZPositiveFlow : gsurfdesc.coefficientZDragWhenZNegativeFlow, gsurfdesc.cachedZSurface, flow.z, e));
+		// drag along each axis, with the flow
+		Vector3 drag = new Vector3(
+			Mathf.Sign(flow.x) * SurfaceForce(kdrag, (flow.x > 0) ? gsurfdesc.coefficientXDragWhenXPositiveFlow : gsurfdesc.coefficientXDragWhenXNegativeFlow, gsurfdesc.cachedXSurface, flow.x, e),
+			Mathf.Sign(flow.y) * SurfaceForce(kdrag, (flow.y > 0) ? gsurfdesc.coefficientYDragWhenYPositiveFlow : gsurfdesc.coefficientYDragWhenYNegativeFlow, gsurfdesc.cachedYSurface, flow.y, e),
+			Mathf.Sign(flow.z) * SurfaceForce(kdrag, (flow.z > 0) ? gsurfdesc.coefficientZDragWhenZPositiveFlow : gsurfdesc.coefficientZDragWhenZNegativeFlow, gsurfdesc.cachedZSurface, flow.z, e));
 
-        // lift along each axis, from the flow along the other two
-        Vector3 lift = new Vector3(
-            SurfaceForce(klift, (flow.y > 0) ? gsurfdesc.coefficientXLiftWhenYPositiveFlow : gsurfdesc.coefficientXLiftWhenYNegativeFlow, gsurfdesc.cachedXSurface, flow.y, e) +
-            SurfaceForce(klift, (flow.z > 0) ? gsurfdesc.coefficientXLiftWhenZPositiveFlow : gsurfdesc.coefficientXLiftWhenZNegativeFlow, gsurfdesc.cachedXSurface, flow.z, e),
-            SurfaceForce(klift, (flow.x > 0) ? gsurfdesc.coefficientYLiftWhenXPositiveFlow : gsurfdesc.coefficientYLiftWhenXNegativeFlow, gsurfdesc.cachedYSurface, flow.x, e) +
-            SurfaceForce(klift, (flow.z > 0) ? gsurfdesc.coefficientYLiftWhenZPositiveFlow : gsurfdesc.coefficientYLiftWhenZNegativeFlow, gsurfdesc.cachedYSurface, flow.z, e),
-            SurfaceForce(klift, (flow.x > 0) ? gsurfdesc.coefficientZLiftWhenXPositiveFlow : gsurfdesc.coefficientZLiftWhenXNegativeFlow, gsurfdesc.cachedZSurface, flow.x, e) +
-            SurfaceForce(klift, (flow.y > 0) ? gsurfdesc.coefficientZLiftWhenYPositiveFlow : gsurfdesc.coefficientZLiftWhenYNegativeFlow, gsurfdesc.cachedZSurface, flow.y, e));
+		// lift along each axis, from the flow along the other two
+		Vector3 lift = new Vector3(
+			SurfaceForce(klift, (flow.y > 0) ? gsurfdesc.coefficientXLiftWhenYPositiveFlow : gsurfdesc.coefficientXLiftWhenYNegativeFlow, gsurfdesc.cachedXSurface, flow.y, e) +
+			SurfaceForce(klift, (flow.z > 0) ? gsurfdesc.coefficientXLiftWhenZPositiveFlow : gsurfdesc.coefficientXLiftWhenZNegativeFlow, gsurfdesc.cachedXSurface, flow.z, e),
+			SurfaceForce(klift, (flow.x > 0) ? gsurfdesc.coefficientYLiftWhenXPositiveFlow : gsurfdesc.coefficientYLiftWhenXNegativeFlow, gsurfdesc.cachedYSurface, flow.x, e) +
+			SurfaceForce(klift, (flow.z > 0) ? gsurfdesc.coefficientYLiftWhenZPositiveFlow : gsurfdesc.coefficientYLiftWhenZNegativeFlow, gsurfdesc.cachedYSurface, flow.z, e),
+			SurfaceForce(klift, (flow.x > 0) ? gsurfdesc.coefficientZLiftWhenXPositiveFlow : gsurfdesc.coefficientZLiftWhenXNegativeFlow, gsurfdesc.cachedZSurface, flow.x, e) +
+			SurfaceForce(klift, (flow.y > 0) ? gsurfdesc.coefficientZLiftWhenYPositiveFlow : gsurfdesc.coefficientZLiftWhenYNegativeFlow, gsurfdesc.cachedZSurface, flow.y, e));
 
-        // stall: the flow meets the forward axis at a steep angle (no lift then)
-        total_surfaces++;
-        if (flow.magnitude > 1.0f) {
-            analysis_surfaces++;
-            if (Mathf.Atan2(Mathf.Sqrt(flow.x * flow.x + flow.y * flow.y), Mathf.Abs(flow.z)) * Mathf.Rad2Deg > stallAngle) {
-                stalled_surfaces++;
-                lift = Vector3.zero;
-            } else {
-                laminar_surfaces++;
-            }
-        }
+		// stall: the flow meets the forward axis at a steep angle (no lift then)
+		total_surfaces++;
+		if (flow.magnitude > 1.0f)
+		{
+			analysis_surfaces++;
+			if (Mathf.Atan2(Mathf.Sqrt(flow.x * flow.x + flow.y * flow.y), Mathf.Abs(flow.z)) * Mathf.Rad2Deg > stallAngle)
+			{
+				stalled_surfaces++;
+				lift = Vector3.zero;
+			}
+			else
+			{
+				laminar_surfaces++;
+			}
+		}
 
-        // ground effect: more lift within the body's size of the ground
-        if (distanceToGround < body_radius * 2.0f) {
-            lift = lift * (2.0f - distanceToGround / (body_radius * 2.0f));
-        }
+		// ground effect: more lift within the body's size of the ground
+		if (distanceToGround < body_radius * 2.0f)
+		{
+			lift = lift * (2.0f - distanceToGround / (body_radius * 2.0f));
+		}
 
-        gsurfdesc.drag = part.TransformDirection(drag);
-        gsurfdesc.lift = part.TransformDirection(lift);
-        max_magnitude_now = Mathf.Max(max_magnitude_now, (drag + lift).magnitude);
-        if (gsurf != null) {
-            gsurf.drag = gsurfdesc.drag;
-            gsurf.lift = gsurfdesc.lift;
-        }
-    }
+		gsurfdesc.drag = part.TransformDirection(drag);
+		gsurfdesc.lift = part.TransformDirection(lift);
+		max_magnitude_now = Mathf.Max(max_magnitude_now, (drag + lift).magnitude);
+		if (gsurf != null)
+		{
+			gsurf.drag = gsurfdesc.drag;
+			gsurf.lift = gsurfdesc.lift;
+		}
+	}
 
-    // k x coefficient x area x |v|^exponent
-    float SurfaceForce(float k, float coefficient, float area, float v, float exponent) {
-        return k * coefficient * area * Mathf.Pow(Mathf.Abs(v), exponent);
-    }
+	// k x coefficient x area x |v|^exponent
+	float SurfaceForce(float k, float coefficient, float area, float v, float exponent)
+	{
+		return k * coefficient * area * Mathf.Pow(Mathf.Abs(v), exponent);
+	}
 
-    // kinetics: start the filters from the rigidbody
-    void StartKinetics() {
-        kineticsAngularVelocity_lastValue = rigidbody.angularVelocity;
-        speed_lastPosition = transform.position;
-        rigidbodyVelocity_lastValue = rigidbody.velocity;
-    }
+	// kinetics: start the filters from the rigidbody
+	void StartKinetics()
+	{
+		kineticsAngularVelocity_lastValue = rigidbody.angularVelocity;
+		speed_lastPosition = transform.position;
+		rigidbodyVelocity_lastValue = rigidbody.velocity;
+	}
 
-    // kinetics: measure the speed, apply the filtered angular velocity (from ProcessLiftnDrag_in_update)
-    void ProcessKinetics() {
-        // a step missed (a pause): the last positions are stale, measure as the first steps do
-        if (Time.time > speed_lastTime + Time.fixedDeltaTime * 1.5f) GAircraftDropPointVelocity = true;
-        speed_lastTime = Time.time;
-        if (GAircraftDropPointVelocity) {
-            kineticsAngularVelocity_lastValue = rigidbody.angularVelocity;
-        } else {
-            speed = (transform.position - speed_lastPosition).magnitude / Time.fixedDeltaTime;
-        }
-        speed_lastPosition = transform.position;
+	// kinetics: measure the speed, apply the filtered angular velocity (from ProcessLiftnDrag_in_update)
+	void ProcessKinetics()
+	{
+		// a step missed (a pause): the last positions are stale, measure as the first steps do
+		if (Time.time > speed_lastTime + Time.fixedDeltaTime * 1.5f) GAircraftDropPointVelocity = true;
+		speed_lastTime = Time.time;
+		if (GAircraftDropPointVelocity)
+		{
+			kineticsAngularVelocity_lastValue = rigidbody.angularVelocity;
+		}
+		else
+		{
+			speed = (transform.position - speed_lastPosition).magnitude / Time.fixedDeltaTime;
+		}
+		speed_lastPosition = transform.position;
 
-        if (kineticsFiltersEnabled) {
-            rigidbody.angularVelocity = kineticsAngularVelocity_lastValue;
-        }
-    }
+		if (kineticsFiltersEnabled)
+		{
+			rigidbody.angularVelocity = kineticsAngularVelocity_lastValue;
+		}
+	}
 }

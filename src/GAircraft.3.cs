@@ -161,27 +161,27 @@ public partial class GAircraft : MonoBehaviour {
 		public LineRenderer lineRenderer;
 	}
 
-    public partial class LabeledSurfaceDriveDesc {
-        public bool bladeWashEnabled;
-        public float bladeWashRadiusTangent = 1F;
-    }
+	public partial class LabeledSurfaceDriveDesc {
+		public bool bladeWashEnabled;
+		public float bladeWashRadiusTangent = 1F;
+	}
 
-    [Serializable]
-    public class LabeledSurfaceTrailDesc {
-        [HideInInspector]
-        public GameObject gameObject;
-        public string id = string.Empty;
-        public GTrail.TTrailMode mode = GTrail.TTrailMode.standard;
-        public float heightThreshold = 1000F;
-        [HideInInspector]
-        public int linePoint;
-        [HideInInspector]
-        public Vector3[] linePoints;
-        [HideInInspector]
-        public bool[] linePointsEnabled;
-        [HideInInspector]
-        public LineRenderer lineRenderer;
-    }
+	[Serializable]
+	public class LabeledSurfaceTrailDesc {
+		[HideInInspector]
+		public GameObject gameObject;
+		public string id = string.Empty;
+		public GTrail.TTrailMode mode = GTrail.TTrailMode.standard;
+		public float heightThreshold = 1000F;
+		[HideInInspector]
+		public int linePoint;
+		[HideInInspector]
+		public Vector3[] linePoints;
+		[HideInInspector]
+		public bool[] linePointsEnabled;
+		[HideInInspector]
+		public LineRenderer lineRenderer;
+	}
 
 	// add more trails
 	public bool addTrails(Vector3 delta){
@@ -857,243 +857,244 @@ public partial class GAircraft : MonoBehaviour {
 		this.audio.PlayOneShot(soundFlaps,soundFlaps.length);
 	}
 
-    // collect the parts: components on the object and its children, labeled parts by their child's name
-    void FindNodes(GameObject node, int depth) {
-        foreach (GSurface s in node.GetComponents<GSurface>()) {
-            s.desc.gameObject = node;
-            surfaces = FindNodesAdd(surfaces, s);
-        }
-        foreach (GPivot p in node.GetComponents<GPivot>()) {
-            p.desc.gameObject = node;
-            surfacepivots = FindNodesAdd(surfacepivots, p);
-        }
-        foreach (GDrive d in node.GetComponents<GDrive>()) {
-            d.desc.gameObject = node;
-            surfacedrives = FindNodesAdd(surfacedrives, d);
-        }
-        foreach (GTrail t in node.GetComponents<GTrail>()) {
-            surfacetrails = FindNodesAdd(surfacetrails, t);
-        }
-        if (depth > 0) {
-            foreach (LabeledSurfaceDesc d in labeled_surfaces) {
-                if (d.id == node.name) d.gameObject = node;
-            }
-            foreach (LabeledSurfacePivotDesc d in labeled_surfacepivots) {
-                if (d.id == node.name) d.gameObject = node;
-            }
-            foreach (LabeledSurfaceTrailDesc d in labeled_surfacetrails) {
-                if (d.id == node.name) d.gameObject = node;
-            }
-        }
-        for (int i = 0; i < node.transform.childCount; i++) {
-            FindNodes(node.transform.GetChild(i).gameObject, depth + 1);
-        }
-        if (depth > 0) {
-            return;
-        }
+	// collect the parts: components on the object and its children, labeled parts by their child's name
+	void FindNodes(GameObject node, int depth) {
+		foreach (GSurface s in node.GetComponents<GSurface>()) {
+			s.desc.gameObject = node;
+			this.surfaces = this.FindNodesAdd(this.surfaces, s);
+		}
+		foreach (GPivot p in node.GetComponents<GPivot>()) {
+			p.desc.gameObject = node;
+			this.surfacepivots = this.FindNodesAdd(this.surfacepivots, p);
+		}
+		foreach (GDrive d in node.GetComponents<GDrive>()) {
+			d.desc.gameObject = node;
+			this.surfacedrives = this.FindNodesAdd(this.surfacedrives, d);
+		}
+		foreach (GTrail t in node.GetComponents<GTrail>()) {
+			this.surfacetrails = this.FindNodesAdd(this.surfacetrails, t);
+		}
+		if (depth > 0) {
+			foreach (LabeledSurfaceDesc d in this.labeled_surfaces) {
+				if (d.id == node.name) d.gameObject = node;
+			}
+			foreach (LabeledSurfacePivotDesc d in this.labeled_surfacepivots) {
+				if (d.id == node.name) d.gameObject = node;
+			}
+			foreach (LabeledSurfaceTrailDesc d in this.labeled_surfacetrails) {
+				if (d.id == node.name) d.gameObject = node;
+			}
+		}
+		for (int i = 0; i < node.transform.childCount; i++) {
+			this.FindNodes(node.transform.GetChild(i).gameObject, depth + 1);
+		}
+		if (depth > 0) {
+			return;
+		}
 
-        // keep the labeled parts that have an object
-        labeled_surfaces = Array.FindAll(labeled_surfaces, d => d.gameObject != null);
-        labeled_surfacepivots = Array.FindAll(labeled_surfacepivots, d => d.gameObject != null);
-        labeled_surfacedrives = Array.FindAll(labeled_surfacedrives, d => d.gameObject != null);
-        labeled_surfacetrails = Array.FindAll(labeled_surfacetrails, d => d.gameObject != null);
-        labeled_surfacemisc = Array.FindAll(labeled_surfacemisc, d => d.gameObject != null);
-        surfaces_count = surfaces.Length;
-        surfacepivots_count = surfacepivots.Length;
-        surfacedrives_count = surfacedrives.Length;
-        surfacetrails_count = surfacetrails.Length;
-        labeled_surfaces_count = labeled_surfaces.Length;
-        labeled_surfacepivots_count = labeled_surfacepivots.Length;
-        labeled_surfacedrives_count = labeled_surfacedrives.Length;
-        labeled_surfacetrails_count = labeled_surfacetrails.Length;
+		// keep the labeled parts that have an object
+		this.labeled_surfaces = Array.FindAll(this.labeled_surfaces, d => d.gameObject != null);
+		this.labeled_surfacepivots = Array.FindAll(this.labeled_surfacepivots, d => d.gameObject != null);
+		this.labeled_surfacedrives = Array.FindAll(this.labeled_surfacedrives, d => d.gameObject != null);
+		this.labeled_surfacetrails = Array.FindAll(this.labeled_surfacetrails, d => d.gameObject != null);
+		this.labeled_surfacemisc = Array.FindAll(this.labeled_surfacemisc, d => d.gameObject != null);
+		this.surfaces_count = this.surfaces.Length;
+		this.surfacepivots_count = this.surfacepivots.Length;
+		this.surfacedrives_count = this.surfacedrives.Length;
+		this.surfacetrails_count = this.surfacetrails.Length;
+		this.labeled_surfaces_count = this.labeled_surfaces.Length;
+		this.labeled_surfacepivots_count = this.labeled_surfacepivots.Length;
+		this.labeled_surfacedrives_count = this.labeled_surfacedrives.Length;
+		this.labeled_surfacetrails_count = this.labeled_surfacetrails.Length;
 
-        // the body's extent: the surfaces' positions in the aircraft's space
-        for (int i = 0; i < surfaces_count; i++) {
-            FindNodesWiden(surfaces[i].transform.position);
-        }
-        for (int i = 0; i < labeled_surfaces_count; i++) {
-            FindNodesWiden(labeled_surfaces[i].gameObject.transform.position);
-        }
+		// the body's extent: the surfaces' positions in the aircraft's space
+		for (int i = 0; i < this.surfaces_count; i++) {
+			this.FindNodesWiden(this.surfaces[i].transform.position);
+		}
+		for (int i = 0; i < this.labeled_surfaces_count; i++) {
+			this.FindNodesWiden(this.labeled_surfaces[i].gameObject.transform.position);
+		}
 
-        // the trails' points and lines
-        for (int i = 0; i < surfacetrails_count; i++) {
-            surfacetrails[i].linePoints = new Vector3[surfacetrails_points];
-            surfacetrails[i].linePointsEnabled = new bool[surfacetrails_points];
-            surfacetrails[i].lineRenderer = FindNodesLine(surfacetrails[i].gameObject);
-        }
-        for (int i = 0; i < labeled_surfacetrails_count; i++) {
-            labeled_surfacetrails[i].linePoints = new Vector3[surfacetrails_points];
-            labeled_surfacetrails[i].linePointsEnabled = new bool[surfacetrails_points];
-            labeled_surfacetrails[i].lineRenderer = FindNodesLine(labeled_surfacetrails[i].gameObject);
-        }
-    }
+		// the trails' points and lines
+		for (int i = 0; i < this.surfacetrails_count; i++) {
+			this.surfacetrails[i].linePoints = new Vector3[this.surfacetrails_points];
+			this.surfacetrails[i].linePointsEnabled = new bool[this.surfacetrails_points];
+			this.surfacetrails[i].lineRenderer = this.FindNodesLine(this.surfacetrails[i].gameObject);
+		}
+		for (int i = 0; i < this.labeled_surfacetrails_count; i++) {
+			this.labeled_surfacetrails[i].linePoints = new Vector3[this.surfacetrails_points];
+			this.labeled_surfacetrails[i].linePointsEnabled = new bool[this.surfacetrails_points];
+			this.labeled_surfacetrails[i].lineRenderer = this.FindNodesLine(this.labeled_surfacetrails[i].gameObject);
+		}
+	}
 
-    T[] FindNodesAdd<T>(T[] list, T item) {
-        Array.Resize(ref list, list.Length + 1);
-        list[list.Length - 1] = item;
-        return list;
-    }
+	T[] FindNodesAdd<T>(T[] list, T item) {
+		Array.Resize(ref list, list.Length + 1);
+		list[list.Length - 1] = item;
+		return list;
+	}
 
-    void FindNodesWiden(Vector3 position) {
-        Vector3 p = transform.InverseTransformPoint(position);
-        body_min_x = Mathf.Min(body_min_x, p.x);
-        body_max_x = Mathf.Max(body_max_x, p.x);
-        body_min_y = Mathf.Min(body_min_y, p.y);
-        body_max_y = Mathf.Max(body_max_y, p.y);
-        body_min_z = Mathf.Min(body_min_z, p.z);
-        body_max_z = Mathf.Max(body_max_z, p.z);
-    }
+	void FindNodesWiden(Vector3 position) {
+		Vector3 p = this.transform.InverseTransformPoint(position);
+		this.body_min_x = Mathf.Min(this.body_min_x, p.x);
+		this.body_max_x = Mathf.Max(this.body_max_x, p.x);
+		this.body_min_y = Mathf.Min(this.body_min_y, p.y);
+		this.body_max_y = Mathf.Max(this.body_max_y, p.y);
+		this.body_min_z = Mathf.Min(this.body_min_z, p.z);
+		this.body_max_z = Mathf.Max(this.body_max_z, p.z);
+	}
 
-    LineRenderer FindNodesLine(GameObject node) {
-        LineRenderer line = node.AddComponent<LineRenderer>();
-        line.material = tmp_lineRenderer_material;
-        return line;
-    }
+	LineRenderer FindNodesLine(GameObject node) {
+		LineRenderer line = node.AddComponent<LineRenderer>();
+		line.material = this.tmp_lineRenderer_material;
+		return line;
+	}
 
-    // cache what the parts found by FindNodes start with: the surfaces' sizes and positions, the pivots' rotations
-    void FindNodes2ndPass(GameObject node, int depth) {
-        for (int i = 0; i < surfaces_count; i++) {
-            FindNodesCache(surfaces[i].desc);
-        }
-        for (int i = 0; i < labeled_surfaces_count; i++) {
-            FindNodesCache(labeled_surfaces[i]);
-        }
-        for (int i = 0; i < surfacepivots_count; i++) {
-            surfacepivots[i].desc.localEulerAngles = surfacepivots[i].transform.localEulerAngles;
-        }
-        for (int i = 0; i < labeled_surfacepivots_count; i++) {
-            labeled_surfacepivots[i].localEulerAngles = labeled_surfacepivots[i].gameObject.transform.localEulerAngles;
-        }
-    }
+	// cache what the parts found by FindNodes start with: the surfaces' sizes and positions, the pivots' rotations
+	void FindNodes2ndPass(GameObject node, int depth) {
+		for (int i = 0; i < this.surfaces_count; i++) {
+			this.FindNodesCache(this.surfaces[i].desc);
+		}
+		for (int i = 0; i < this.labeled_surfaces_count; i++) {
+			this.FindNodesCache(this.labeled_surfaces[i]);
+		}
+		for (int i = 0; i < this.surfacepivots_count; i++) {
+			this.surfacepivots[i].desc.localEulerAngles = this.surfacepivots[i].transform.localEulerAngles;
+		}
+		for (int i = 0; i < this.labeled_surfacepivots_count; i++) {
+			this.labeled_surfacepivots[i].localEulerAngles = this.labeled_surfacepivots[i].gameObject.transform.localEulerAngles;
+		}
+	}
 
-    void FindNodesCache(LabeledSurfaceDesc d) {
-        Transform part = d.gameObject.transform;
-        d.cachedXScale = part.localScale.x;
-        d.cachedYScale = part.localScale.y;
-        d.cachedZScale = part.localScale.z;
-        d.cachedXSurface = d.cachedYScale * d.cachedZScale;
-        d.cachedYSurface = d.cachedXScale * d.cachedZScale;
-        d.cachedZSurface = d.cachedXScale * d.cachedYScale;
-        d.lastPosition = part.position;
-    }
+	void FindNodesCache(LabeledSurfaceDesc d) {
+		Transform part = d.gameObject.transform;
+		d.cachedXScale = part.localScale.x;
+		d.cachedYScale = part.localScale.y;
+		d.cachedZScale = part.localScale.z;
+		d.cachedXSurface = d.cachedYScale * d.cachedZScale;
+		d.cachedYSurface = d.cachedXScale * d.cachedZScale;
+		d.cachedZSurface = d.cachedXScale * d.cachedYScale;
+		d.lastPosition = part.position;
+	}
 
-    // the camera positions first, by name
-    void SortCameras() {
-        Array.Sort(labeled_surfacemisc, delegate(LabeledSurfaceMiscDesc a, LabeledSurfaceMiscDesc b) {
-            if (a.cameraPosition != b.cameraPosition) {
-                return a.cameraPosition ? -1 : 1;
-            }
-            return string.CompareOrdinal(a.gameObject.name, b.gameObject.name);
-        });
-    }
+	// the camera positions first, by name
+	void SortCameras() {
+		Array.Sort(this.labeled_surfacemisc, delegate(LabeledSurfaceMiscDesc a, LabeledSurfaceMiscDesc b) {
+			if (a.cameraPosition != b.cameraPosition) {
+				return a.cameraPosition ? -1 : 1;
+			}
+			return string.CompareOrdinal(a.gameObject.name, b.gameObject.name);
+		});
+	}
 
-    // drives: power from their control input, thrust at the part
-    void ProcessDrives() {
-        for (int i = 0; i < surfacedrives_count; i++) {
-            ProcessDrive(surfacedrives[i].desc, DriveControl(surfacedrives[i].desc.powerControlBy), true);
-        }
-        for (int i = 0; i < labeled_surfacedrives_count; i++) {
-            ProcessDrive(labeled_surfacedrives[i], DriveControl(labeled_surfacedrives[i].powerControlBy), true);
-        }
-    }
+	// drives: power from their control input, thrust at the part
+	void ProcessDrives() {
+		for (int i = 0; i < this.surfacedrives_count; i++) {
+			this.ProcessDrive(this.surfacedrives[i].desc, this.DriveControl(this.surfacedrives[i].desc.powerControlBy), true);
+		}
+		for (int i = 0; i < this.labeled_surfacedrives_count; i++) {
+			this.ProcessDrive(this.labeled_surfacedrives[i], this.DriveControl(this.labeled_surfacedrives[i].powerControlBy), true);
+		}
+	}
 
-    // every drive at this throttle at once
-    void SetDrives(float throttle) {
-        inputThrottle_output = throttle;
-        for (int i = 0; i < surfacedrives_count; i++) {
-            ProcessDrive(surfacedrives[i].desc, throttle, false);
-        }
-        for (int i = 0; i < labeled_surfacedrives_count; i++) {
-            ProcessDrive(labeled_surfacedrives[i], throttle, false);
-        }
-    }
+	// every drive at this throttle at once
+	void SetDrives(float throttle) {
+		this.inputThrottle_output = throttle;
+		for (int i = 0; i < this.surfacedrives_count; i++) {
+			this.ProcessDrive(this.surfacedrives[i].desc, throttle, false);
+		}
+		for (int i = 0; i < this.labeled_surfacedrives_count; i++) {
+			this.ProcessDrive(this.labeled_surfacedrives[i], throttle, false);
+		}
+	}
 
-    float DriveControl(GDrive.TDrivePowerControlBy by) {
-        switch (by) {
-            case GDrive.TDrivePowerControlBy.elevator:
-                return inputElevator_output;
-            case GDrive.TDrivePowerControlBy.ailerons:
-                return inputAilerons_output;
-            case GDrive.TDrivePowerControlBy.rudder:
-                return inputRudder_output;
-            default:
-                return inputThrottle_output;
-        }
-    }
+	float DriveControl(GDrive.TDrivePowerControlBy by) {
+		switch (by) {
+			case GDrive.TDrivePowerControlBy.elevator:
+				return this.inputElevator_output;
+			case GDrive.TDrivePowerControlBy.ailerons:
+				return this.inputAilerons_output;
+			case GDrive.TDrivePowerControlBy.rudder:
+				return this.inputRudder_output;
+			default:
+				return this.inputThrottle_output;
+		}
+	}
 
-    void ProcessDrive(LabeledSurfaceDriveDesc d, float control, bool push) {
-        Transform part = d.gameObject.transform;
-        float power = (d.throttleIdle + (1F - d.throttleIdle) * control) * kThrottle_ntr_multiplier;
-        d.drive_output = power * d.poweredFactor;
-        d.drive_rpm = power * 1000F;        // 1000 rpm at full power
-        d.bladeWashSpeed = power * 30F;     // 30 m/s of wash at full power
-        Vector3 direction = part.forward;
-        if (d.type == GDrive.TDriveType.rotor) {
-            direction = (part.up + part.forward * (DriveControl(d.powerCyclicForwardControlBy) - 0.5F) +
-                         part.right * (DriveControl(d.powerCyclicSideControlBy) - 0.5F)).normalized;
-            d.drive_output *= DriveControl(d.powerCollectiveControlBy);
-        }
-        if (!push) {
-            return;
-        }
-        d.drive_shaft += d.drive_rpm / 60F * Time.fixedDeltaTime;
-        if (simulationForcesActive && globalApplyForceVectors && !GInput.GetKey(KeyCode.Z)) {
-            rigidbody.AddForceAtPosition(direction * d.drive_output * globalSimulationScale, part.position);
-        }
-    }
+	void ProcessDrive(LabeledSurfaceDriveDesc d, float control, bool push) {
+		Transform part = d.gameObject.transform;
+		float power = (d.throttleIdle + (1F - d.throttleIdle) * control) * this.kThrottle_ntr_multiplier;
+		d.drive_output = power * d.poweredFactor;
+		d.drive_rpm = power * 1000F;        // 1000 rpm at full power
+		d.bladeWashSpeed = power * 30F;     // 30 m/s of wash at full power
+		Vector3 direction = part.forward;
+		if (d.type == GDrive.TDriveType.rotor) {
+			direction = (part.up + part.forward * (this.DriveControl(d.powerCyclicForwardControlBy) - 0.5F) +
+				part.right * (this.DriveControl(d.powerCyclicSideControlBy) - 0.5F)).normalized;
+			d.drive_output *= this.DriveControl(d.powerCollectiveControlBy);
+		}
+		if (!push) {
+			return;
+		}
+		d.drive_shaft += d.drive_rpm / 60F * Time.fixedDeltaTime;
+		if (this.simulationForcesActive && this.globalApplyForceVectors && !GInput.GetKey(KeyCode.Z)) {
+			this.rigidbody.AddForceAtPosition(direction * d.drive_output * this.globalSimulationScale, part.position);
+		}
+	}
 
-    // pivots: each turns by the sum of its three channels
-    void ProcessPivots() {
-        for (int i = 0; i < surfacepivots_count; i++) {
-            ProcessPivot(surfacepivots[i].desc);
-        }
-        for (int i = 0; i < labeled_surfacepivots_count; i++) {
-            ProcessPivot(labeled_surfacepivots[i]);
-        }
-    }
+	// pivots: each turns by the sum of its three channels
+	void ProcessPivots() {
+		for (int i = 0; i < this.surfacepivots_count; i++) {
+			this.ProcessPivot(this.surfacepivots[i].desc);
+		}
+		for (int i = 0; i < this.labeled_surfacepivots_count; i++) {
+			this.ProcessPivot(this.labeled_surfacepivots[i]);
+		}
+	}
 
-    void ProcessPivot(LabeledSurfacePivotDesc p) {
-        float angle = PivotChannel(p.ch1Source, p.ch1SourceName, p.ch1PivotTurnsPerUnit, p.ch1PivotAngleWhenMin, p.ch1PivotAngleWhenMax) +
-                      PivotChannel(p.ch2Source, p.ch2SourceName, p.ch2PivotTurnsPerUnit, p.ch2PivotAngleWhenMin, p.ch2PivotAngleWhenMax) +
-                      PivotChannel(p.ch3Source, p.ch3SourceName, p.ch3PivotTurnsPerUnit, p.ch3PivotAngleWhenMin, p.ch3PivotAngleWhenMax);
-        angle = Mathf.Clamp(angle, p.limitMin, p.limitMax);
-        Vector3 axis = Vector3.forward;
-        if (p.rotationPivotAxis == GPivot.TAxisOrientation.right) {
-            axis = Vector3.right;
-        } else if (p.rotationPivotAxis == GPivot.TAxisOrientation.up) {
-            axis = Vector3.up;
-        }
-        p.gameObject.transform.localEulerAngles = p.localEulerAngles + axis * angle +
-            new Vector3(p.rotationAroundRightOffset, p.rotationAroundUpOffset, p.rotationAroundForwardOffset);
-    }
+	void ProcessPivot(LabeledSurfacePivotDesc p) {
+		float angle = this.PivotChannel(p.ch1Source, p.ch1SourceName, p.ch1PivotTurnsPerUnit, p.ch1PivotAngleWhenMin, p.ch1PivotAngleWhenMax) +
+			this.PivotChannel(p.ch2Source, p.ch2SourceName, p.ch2PivotTurnsPerUnit, p.ch2PivotAngleWhenMin, p.ch2PivotAngleWhenMax) +
+			this.PivotChannel(p.ch3Source, p.ch3SourceName, p.ch3PivotTurnsPerUnit, p.ch3PivotAngleWhenMin, p.ch3PivotAngleWhenMax);
+		angle = Mathf.Clamp(angle, p.limitMin, p.limitMax);
+		Vector3 axis = Vector3.forward;
+		if (p.rotationPivotAxis == GPivot.TAxisOrientation.right) {
+			axis = Vector3.right;
+		}
+		else if (p.rotationPivotAxis == GPivot.TAxisOrientation.up) {
+			axis = Vector3.up;
+		}
+		p.gameObject.transform.localEulerAngles = p.localEulerAngles + axis * angle +
+			new Vector3(p.rotationAroundRightOffset, p.rotationAroundUpOffset, p.rotationAroundForwardOffset);
+	}
 
-    // a control output (0..1) onto min..max, or turns per unit of a drive's rpm (the drive named sourceName)
-    float PivotChannel(GPivot.TAxisSource source, string sourceName, float turnsPerUnit, float min, float max) {
-        switch (source) {
-            case GPivot.TAxisSource.elevator:
-                return min + (max - min) * inputElevator_output;
-            case GPivot.TAxisSource.ailerons:
-                return min + (max - min) * inputAilerons_output;
-            case GPivot.TAxisSource.rudder:
-                return min + (max - min) * inputRudder_output;
-            case GPivot.TAxisSource.flaps:
-                return min + (max - min) * inputFlaps_output;
-            case GPivot.TAxisSource.gears:
-                return min + (max - min) * inputGears_output;
-            case GPivot.TAxisSource.brakes:
-                return min + (max - min) * inputBrakes_output;
-            case GPivot.TAxisSource.throttle:
-                return min + (max - min) * inputThrottle_output;
-            case GPivot.TAxisSource.drive:
-                for (int i = 0; i < surfacedrives_count; i++) {
-                    if (surfacedrives[i].name == sourceName) return turnsPerUnit * 360F * surfacedrives[i].desc.drive_shaft;
-                }
-                for (int i = 0; i < labeled_surfacedrives_count; i++) {
-                    if (labeled_surfacedrives[i].gameObject.name == sourceName) return turnsPerUnit * 360F * labeled_surfacedrives[i].drive_shaft;
-                }
-                return 0F;
-            default:
-                return 0F;
-        }
-    }
+	// a control output (0..1) onto min..max, or turns per unit of a drive's rpm (the drive named sourceName)
+	float PivotChannel(GPivot.TAxisSource source, string sourceName, float turnsPerUnit, float min, float max) {
+		switch (source) {
+			case GPivot.TAxisSource.elevator:
+				return min + (max - min) * this.inputElevator_output;
+			case GPivot.TAxisSource.ailerons:
+				return min + (max - min) * this.inputAilerons_output;
+			case GPivot.TAxisSource.rudder:
+				return min + (max - min) * this.inputRudder_output;
+			case GPivot.TAxisSource.flaps:
+				return min + (max - min) * this.inputFlaps_output;
+			case GPivot.TAxisSource.gears:
+				return min + (max - min) * this.inputGears_output;
+			case GPivot.TAxisSource.brakes:
+				return min + (max - min) * this.inputBrakes_output;
+			case GPivot.TAxisSource.throttle:
+				return min + (max - min) * this.inputThrottle_output;
+			case GPivot.TAxisSource.drive:
+				for (int i = 0; i < this.surfacedrives_count; i++) {
+					if (this.surfacedrives[i].name == sourceName) return turnsPerUnit * 360F * this.surfacedrives[i].desc.drive_shaft;
+				}
+				for (int i = 0; i < this.labeled_surfacedrives_count; i++) {
+					if (this.labeled_surfacedrives[i].gameObject.name == sourceName) return turnsPerUnit * 360F * this.labeled_surfacedrives[i].drive_shaft;
+				}
+				return 0F;
+			default:
+				return 0F;
+		}
+	}
 }
