@@ -13,24 +13,11 @@ public struct Vector2
 
 	public static Vector2 zero => new Vector2(0, 0);
 	public static Vector2 one => new Vector2(1, 1);
-	public static Vector2 up => new Vector2(0, 1);
-	public static Vector2 down => new Vector2(0, -1);
-	public static Vector2 left => new Vector2(-1, 0);
-	public static Vector2 right => new Vector2(1, 0);
 
 	public float sqrMagnitude => x * x + y * y;
 	public float magnitude => (float)Math.Sqrt(sqrMagnitude);
 
-	public void Set(float x, float y) { this.x = x; this.y = y; }
-
-
-
-	public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 	public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-	public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
-	public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-	public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
-	public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
 	// Equal when closer than 1e-5.
 	public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 1e-10f;
 	public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
@@ -47,16 +34,13 @@ public struct Vector3
 	public float x, y, z;
 
 	public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-	public Vector3(float x, float y) : this(x, y, 0) { }
 
 	public static Vector3 zero => new Vector3(0, 0, 0);
 	public static Vector3 one => new Vector3(1, 1, 1);
 	public static Vector3 up => new Vector3(0, 1, 0);
 	public static Vector3 down => new Vector3(0, -1, 0);
-	public static Vector3 left => new Vector3(-1, 0, 0);
 	public static Vector3 right => new Vector3(1, 0, 0);
 	public static Vector3 forward => new Vector3(0, 0, 1);
-	public static Vector3 back => new Vector3(0, 0, -1);
 
 	public float sqrMagnitude => x * x + y * y + z * z;
 	public float magnitude => (float)Math.Sqrt(sqrMagnitude);
@@ -99,9 +83,6 @@ public struct Vector3
 	public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 	public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
 	public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-	// Equal when closer than 1e-5.
-	public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-10f;
-	public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 
 	public override bool Equals(object other) => other is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
 	public override int GetHashCode() => HashCode.Combine(x, y, z);
@@ -199,14 +180,6 @@ public struct Quaternion
 		Vector3 t = 2 * Vector3.Cross(u, v);
 		return v + q.w * t + Vector3.Cross(u, t);
 	}
-
-	// Equal when they turn things (almost) alike.
-	public static bool operator ==(Quaternion a, Quaternion b) => Math.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w) > 0.999999f;
-	public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
-
-	public override bool Equals(object other) => other is Quaternion q && x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
-	public override int GetHashCode() => HashCode.Combine(x, y, z, w);
-	public override string ToString() => "(" + Mathf.F1(x) + ", " + Mathf.F1(y) + ", " + Mathf.F1(z) + ", " + Mathf.F1(w) + ")";
 }
 
 // A rectangle; in GUI coordinates y runs down from the top of the screen.
@@ -233,18 +206,13 @@ public static class Mathf
 	public const float Rad2Deg = 180f / PI;
 
 	public static float Abs(float f) => Math.Abs(f);
-	public static int Abs(int i) => Math.Abs(i);
 	public static float Sign(float f) => f >= 0 ? 1 : -1;
 	public static float Min(float a, float b) => a < b ? a : b;
-	public static int Min(int a, int b) => a < b ? a : b;
 	public static float Max(float a, float b) => a > b ? a : b;
-	public static int Max(int a, int b) => a > b ? a : b;
 	public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
-	public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
 	public static float Clamp01(float value) => Clamp(value, 0, 1);
 	public static float Sqrt(float f) => (float)Math.Sqrt(f);
 	public static float Pow(float f, float p) => (float)Math.Pow(f, p);
-	public static float Sin(float f) => (float)Math.Sin(f);
 	public static float Cos(float f) => (float)Math.Cos(f);
 	public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 	public static float Floor(float f) => (float)Math.Floor(f);
