@@ -31,7 +31,6 @@ public class Object
 	public static bool operator !=(Object a, Object b) => !ReferenceEquals(a, b);
 	public override bool Equals(object other) => ReferenceEquals(this, other);
 	public override int GetHashCode() => base.GetHashCode();
-	public override string ToString() => name + " (" + GetType().FullName + ")";
 }
 
 public class Component : Object
@@ -44,12 +43,9 @@ public class Component : Object
 
 	public Rigidbody rigidbody => GetComponent<Rigidbody>();
 	public AudioSource audio => GetComponent<AudioSource>();
-	public GUIText guiText => GetComponent<GUIText>();
 	public GUITexture guiTexture => GetComponent<GUITexture>();
 
 	public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-	public Component GetComponent(string type) => gameObject.GetComponent(type);
-	public T[] GetComponents<T>() where T : Component => gameObject.GetComponents<T>();
 
 	internal Component CloneTo(GameObject owner)
 	{
@@ -72,8 +68,6 @@ public class GameObject : Object
 	internal readonly List<Component> components = new List<Component>();
 	internal bool active = true;
 	static readonly Dictionary<string, Type> typesByName = new Dictionary<string, Type>();
-
-	public GameObject() : this("New Game Object") { }
 
 	public GameObject(string name)
 	{
@@ -98,7 +92,6 @@ public class GameObject : Object
 	}
 
 	public Rigidbody rigidbody => GetComponent<Rigidbody>();
-	public AudioSource audio => GetComponent<AudioSource>();
 	public GUIText guiText => GetComponent<GUIText>();
 	public GUITexture guiTexture => GetComponent<GUITexture>();
 
@@ -286,6 +279,5 @@ public sealed class HideInInspector : Attribute
 
 public class UnityException : Exception
 {
-	public UnityException() { }
 	public UnityException(string message) : base(message) { }
 }

@@ -60,7 +60,6 @@ public class Collider2D : Component
 public class BoxCollider2D : Collider2D
 {
 	public Vector2 size { get; set; } = Vector2.one;
-	public Vector2 offset { get; set; }
 }
 
 public struct RaycastHit2D
@@ -81,8 +80,7 @@ public static class Physics2D
 			foreach (BoxCollider2D box in go.GetComponents<BoxCollider2D>())
 			{
 				Vector3 p = go.transform.position;
-				float cx = p.x + box.offset.x, cy = p.y + box.offset.y;
-				if (Math.Abs(origin.x - cx) <= box.size.x / 2 && Math.Abs(origin.y - cy) <= box.size.y / 2)
+				if (Math.Abs(origin.x - p.x) <= box.size.x / 2 && Math.Abs(origin.y - p.y) <= box.size.y / 2)
 					return new RaycastHit2D { collider = box };
 			}
 		}

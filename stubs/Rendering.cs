@@ -60,11 +60,8 @@ public class Material : Object
 {
 	public Material(Shader shader)
 	{
-		this.shader = shader;
 		name = shader != null ? shader.name : string.Empty;
 	}
-
-	public Shader shader { get; set; }
 }
 
 public class Camera : Component

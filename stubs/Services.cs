@@ -46,8 +46,6 @@ public static class GUI
 		public string kind;
 		public Rect rect;
 		public string text;
-
-		public override string ToString() => kind + " " + rect + " \"" + text + "\"";
 	}
 
 	struct Area
