@@ -10,12 +10,12 @@ public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 public struct Touch
 {
-	public int fingerId { get; set; }
-	public Vector2 position { get; set; }
-	public Vector2 deltaPosition { get; set; }
-	public float deltaTime { get; set; }
-	public int tapCount { get; set; }
-	public TouchPhase phase { get; set; }
+	public int fingerId { get; internal set; }
+	public Vector2 position { get; internal set; }
+	public Vector2 deltaPosition { get; internal set; }
+	public float deltaTime { get; internal set; }
+	public int tapCount { get; internal set; }
+	public TouchPhase phase { get; internal set; }
 }
 
 public enum KeyCode { Z }

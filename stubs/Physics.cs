@@ -12,7 +12,7 @@ public class Rigidbody : Component
 	public Vector3 velocity { get; set; }
 	public Vector3 angularVelocity { get; set; }
 	public bool isKinematic { get; set; }
-	public Vector3 centerOfMass { get; set; }
+	public Vector3 centerOfMass { get; }
 
 	public void AddForce(Vector3 force) => this.force += force;
 
