@@ -1,6 +1,6 @@
 // A stand-in for the Unity engine, written for this project: screen text and textures, lines, materials, cameras, audio.
 // Nothing is drawn or heard. LineRenderer keeps its points for the host: GetPointCount() and GetPoint(i).
-// PlayOneShot and Play print "Sound: <clip name>".
+// PlayOneShot prints "Sound: <clip name>".
 using System;
 
 namespace UnityEngine;
