@@ -1,6 +1,6 @@
 // A stand-in for the Unity engine, written for this project: screen text and textures, lines, materials, cameras, audio.
 // Nothing is drawn or heard. LineRenderer keeps its points for the host: GetPointCount() and GetPoint(i).
-// PlayOneShot and Play print "Sound: <clip name>".
+// PlayOneShot prints "Sound: <clip name>".
 using System;
 
 namespace UnityEngine;
@@ -60,11 +60,8 @@ public class Material : Object
 {
 	public Material(Shader shader)
 	{
-		this.shader = shader;
 		name = shader != null ? shader.name : string.Empty;
 	}
-
-	public Shader shader { get; set; }
 }
 
 public class Camera : Component
