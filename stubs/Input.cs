@@ -57,7 +57,7 @@ public static class Input
 
 	public static Vector3 mousePosition { get; set; }
 	public static Vector3 acceleration { get; set; }
-	public static bool multiTouchEnabled { get; set; } = true;
+	public static bool multiTouchEnabled { get; internal set; } = true;
 
 	// Holds (true) or releases (false) a key or mouse button by its name ("space", "left ctrl", "mouse 0", ...).
 	public static void SetKey(string unityName, bool held)

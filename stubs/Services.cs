@@ -16,8 +16,8 @@ public static class Time
 
 public static class Screen
 {
-	public static int width { get; set; } = 800;
-	public static int height { get; set; } = 600;
+	public static int width { get; internal set; } = 800;
+	public static int height { get; internal set; } = 600;
 	public static bool lockCursor { get; set; }
 }
 
