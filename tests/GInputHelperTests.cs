@@ -24,7 +24,7 @@ namespace com.cytanor.InputManager.Tests
         public void GetValueFloat()
         {
             var saved = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");   // a decimal comma: configs still read "0.4"
             try
             {
                 Assert.Equal(0.4f, H.configGetValueFloat("mode;amount=0.4", "amount", 9f));

@@ -344,6 +344,21 @@ public class GInputTests
 		Assert.Equal(3, Axis("A"));
 	}
 
+	[Fact]
+	public void AxisConfigKeepsItsDecimalPointsInACommaCulture()
+	{
+		CultureInfo saved = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Scene("name=A;type=axis;source1=unity:0.5*Horizontal");
+			GInputManager.configInterface("A", GInputManager.configInterface("A"));   // reloaded as the menu does
+			Hold("d");
+			Assert.Equal(0.5f, Axis("A"));
+		}
+		finally { CultureInfo.CurrentCulture = saved; }
+	}
+
 	// 7. Rebinding by scan
 
 	[Theory]

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 namespace com.cytanor.InputManager
 {
@@ -23,10 +24,9 @@ namespace com.cytanor.InputManager
         public static float parseFloat(string inputText, float defaultValue)
         {
             float value;
-            // With no format provider, float.TryParse reads the current culture's number format,
-            // so whether "0.4" parses depends on that culture. Null input makes TryParse return
-            // false, which yields defaultValue.
-            if (float.TryParse(inputText, out value))
+            // The invariant culture reads "0.4" alike on every machine, as the config strings are
+            // written with it. Null input makes TryParse return false, which yields defaultValue.
+            if (float.TryParse(inputText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
             {
                 return value;
             }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 // Can act as an input for GInput (always GetAxis and SetAxis)
 namespace com.cytanor.InputManager
@@ -74,7 +75,7 @@ namespace com.cytanor.InputManager
 		float parseFloat(string inputText, float defaultValue)
 		{
 			Single output;
-			if (Single.TryParse(inputText, out output))
+			if (Single.TryParse(inputText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out output))
 			{
 				return output;
 			}
@@ -406,7 +407,7 @@ namespace com.cytanor.InputManager
 					}
 					else
 					{
-						configSource += sourceSensivity.ToString() + "*";
+						configSource += sourceSensivity.ToString(CultureInfo.InvariantCulture) + "*";
 					}
 					
 					newConfig = "type=axis;source=" + (sourceType == 0 ? string.Empty : (sourceType == 1 ? "unity:" : (sourceType == 2 ? "key:" : string.Empty))) + configSource + source + string.Empty;
@@ -426,7 +427,7 @@ namespace com.cytanor.InputManager
 					}
 					else
 					{
-						configSource = ";sensivity=" + sourceSensivity.ToString();
+						configSource = ";sensivity=" + sourceSensivity.ToString(CultureInfo.InvariantCulture);
 					}
 
 					newConfig = "type=axis;source=" + source + configSource + (sourceType == 0 ? string.Empty : (sourceType == 1 ? ";useunity=true" : (sourceType == 2 ? ";usekey=true" : string.Empty))) + string.Empty;
@@ -459,7 +460,7 @@ namespace com.cytanor.InputManager
 					}
 					else
 					{
-						configSource += sourceSensivity.ToString() + "*";
+						configSource += sourceSensivity.ToString(CultureInfo.InvariantCulture) + "*";
 					}
 
 					newConfig = "type=axis;source1=" + (sourceType == 0 ? string.Empty : (sourceType == 1 ? "unity:" : (sourceType == 2 ? "key:" : string.Empty))) + configSource + source;
@@ -482,7 +483,7 @@ namespace com.cytanor.InputManager
 					}
 					else
 					{
-						configSource = source2Sensivity.ToString() + "*";
+						configSource = source2Sensivity.ToString(CultureInfo.InvariantCulture) + "*";
 					}
 					
 					if (source2 != null)
@@ -511,7 +512,7 @@ namespace com.cytanor.InputManager
 					}
 					else
 					{
-						configSource = source3Sensivity.ToString() + "*";
+						configSource = source3Sensivity.ToString(CultureInfo.InvariantCulture) + "*";
 					}
 					
 					if (source3 != null)
@@ -545,7 +546,7 @@ namespace com.cytanor.InputManager
 					}
 					else
 					{
-						configSource = ";" + prefix + "1sensivity=" + sourceSensivity.ToString();
+						configSource = ";" + prefix + "1sensivity=" + sourceSensivity.ToString(CultureInfo.InvariantCulture);
 					}
 				
 					newConfig = "type=axis;source1=" + source + configSource + (sourceType == 0 ? string.Empty : (sourceType == 1 ? ";" + prefix + "1useunity=true" : (sourceType == 2 ? ";" + prefix + "1usekey=true" : string.Empty)));
@@ -569,7 +570,7 @@ namespace com.cytanor.InputManager
 					}
 					else
 					{
-						configSource = ";" + prefix + "2sensivity=" + source2Sensivity.ToString();
+						configSource = ";" + prefix + "2sensivity=" + source2Sensivity.ToString(CultureInfo.InvariantCulture);
 					}
 					
 					if (source2 != null)
@@ -598,7 +599,7 @@ namespace com.cytanor.InputManager
 					}
 					else
 					{
-						configSource = ";" + prefix + "3sensivity=" + source3Sensivity.ToString();
+						configSource = ";" + prefix + "3sensivity=" + source3Sensivity.ToString(CultureInfo.InvariantCulture);
 					}
 					
 					if (source3 != null)
@@ -624,15 +625,15 @@ namespace com.cytanor.InputManager
 			newConfig += ";absolute3=" + this.source3Absolute.ToString();
 			if ((outputClamp) && (outputClampMin > -100000000.0))
 			{
-				newConfig += ";min=" + outputClampMin.ToString();
+				newConfig += ";min=" + outputClampMin.ToString(CultureInfo.InvariantCulture);
 			}
 			if ((outputClamp) && (outputClampMax < 100000000.0))
 			{
-				newConfig += ";max=" + outputClampMax.ToString();
+				newConfig += ";max=" + outputClampMax.ToString(CultureInfo.InvariantCulture);
 			}
 			if (filterCoef < 1)
 			{
-				newConfig += ";filter=" + filterCoef.ToString();
+				newConfig += ";filter=" + filterCoef.ToString(CultureInfo.InvariantCulture);
 			}
 			if (flags.Length > 0)
 			{
