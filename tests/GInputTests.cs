@@ -116,9 +116,11 @@ public class GInputTests
 	[InlineData("source1=key:space;iftouch=P", "space", false)]
 	[InlineData("source1=key:space;ifpointer=P", "space", false)]
 	[InlineData("source1=key:space;ifpointer=P", "space,mouse 0", true)]
+	[InlineData("source1=space;source1usekey=true", "space", true)]   // a flag gives an unprefixed source its type
 	public void ButtonReadsAndIsGatedByAPointer(string config, string keys, bool expected)
 	{
 		Scene("name=P;type=pointerx;timethreshold=0", "name=B;type=button;" + config);
+		GInputManager.configInterface("B", GInputManager.configInterface("B"));   // reloaded as the menu does
 		Hold(keys);
 		Axis("P");   // a pointer's state follows its reads
 		Assert.Equal(expected, GInput.GetButton("B"));

@@ -94,7 +94,9 @@ namespace com.cytanor.InputManager
 				else if (source.IndexOf("touch:") == 0) { source = source.Substring("touch:".Length); sourceType = 3; }
 				else if (source.IndexOf("unity:") == 0) { source = source.Substring("unity:".Length); sourceType = 1; }
 				else if (source.IndexOf("key:") == 0) { source = source.Substring("key:".Length); sourceType = 2; }
-				else { sourceType = 0; }
+				// An unprefixed source is a ginput one, unless a useunity or usekey flag gives its type.
+				else if (!GInputHelper.configHasValue(newConfigString, usePrefixOld + "useunity") && !GInputHelper.configHasValue(newConfigString, usePrefixOld + "usekey")
+					&& !GInputHelper.configHasValue(newConfigString, usePrefixOld + "1useunity") && !GInputHelper.configHasValue(newConfigString, usePrefixOld + "1usekey")) { sourceType = 0; }
 				
 				// A ginput source passes its own "flags" on to this button; several are joined
 				// with commas.
@@ -127,7 +129,7 @@ namespace com.cytanor.InputManager
 					else if (source2.IndexOf("touch:") == 0) { source2 = source2.Substring("touch:".Length); source2Type = 3; }
 					else if (source2.IndexOf("unity:") == 0) { source2 = source2.Substring("unity:".Length); source2Type = 1; }
 					else if (source2.IndexOf("key:") == 0) { source2 = source2.Substring("key:".Length); source2Type = 2; }
-					else { source2Type = 0; }
+					else if (!GInputHelper.configHasValue(newConfigString, usePrefixOld + "2useunity") && !GInputHelper.configHasValue(newConfigString, usePrefixOld + "2usekey")) { source2Type = 0; }
 					
 					if (source2Type == 0 /*"ginput:"*/)
 					{		// we should ask the other source
@@ -158,7 +160,7 @@ namespace com.cytanor.InputManager
 					else if (source3.IndexOf("touch:") == 0) { source3 = source3.Substring("touch:".Length); source3Type = 3; }
 					else if (source3.IndexOf("unity:") == 0) { source3 = source3.Substring("unity:".Length); source3Type = 1; }
 					else if (source3.IndexOf("key:") == 0) { source3 = source3.Substring("key:".Length); source3Type = 2; }
-					else { source3Type = 0; }
+					else if (!GInputHelper.configHasValue(newConfigString, usePrefixOld + "3useunity") && !GInputHelper.configHasValue(newConfigString, usePrefixOld + "3usekey")) { source3Type = 0; }
 					
 					if (source3Type == 0 /*"ginput:"*/)
 					{		// we should ask the other source
@@ -192,7 +194,7 @@ namespace com.cytanor.InputManager
 			}
 			
 			// Runs on every call, including read-only calls with a null config.
-			configString = GInputHelper.configExtract(configString, "flags;source;useunity;usekey;source1;"+usePrefixOld+"1useunity;"+usePrefixOld+"1usekey;source2;"+usePrefixOld+"2useunity;"+usePrefixOld+"2usekey;source3;"+usePrefixOld+"3useunity;"+usePrefixOld+"3usekey");
+			configString = GInputHelper.configExtract(configString, "flags;source;"+usePrefixOld+"useunity;"+usePrefixOld+"usekey;source1;"+usePrefixOld+"1useunity;"+usePrefixOld+"1usekey;source2;"+usePrefixOld+"2useunity;"+usePrefixOld+"2usekey;source3;"+usePrefixOld+"3useunity;"+usePrefixOld+"3usekey");
 			
 			String finalConfigString;
 			// disableMultipleSources is fixed to true, so the output always uses the
@@ -216,14 +218,14 @@ namespace com.cytanor.InputManager
 				{
 					// For example, type 2 with source "space" gives
 					// "type=button;source1=key:space".
-					finalConfigString = "type=button;source1=" + ((sourceType == 0) ? string.Empty : (sourceType == 1) ? "unity:" : (sourceType == 2) ? "key:" : string.Empty) + source;
+					finalConfigString = "type=button;source1=" + ((sourceType == 0) ? string.Empty : (sourceType == 1) ? "unity:" : (sourceType == 2) ? "key:" : (sourceType == 3) ? "pointer:" : string.Empty) + source;
 					if (source2 != null)
 					{
-						finalConfigString += ";source2=" + ((source2Type == 0) ? string.Empty : (source2Type == 1) ? "unity:" : (source2Type == 2) ? "key:" : string.Empty) + source2;
+						finalConfigString += ";source2=" + ((source2Type == 0) ? string.Empty : (source2Type == 1) ? "unity:" : (source2Type == 2) ? "key:" : (source2Type == 3) ? "pointer:" : string.Empty) + source2;
 					}
 					if (source3 != null)
 					{
-						finalConfigString += ";source3=" + ((source3Type == 0) ? string.Empty : (source3Type == 1) ? "unity:" : (source3Type == 2) ? "key:" : string.Empty) + source3;
+						finalConfigString += ";source3=" + ((source3Type == 0) ? string.Empty : (source3Type == 1) ? "unity:" : (source3Type == 2) ? "key:" : (source3Type == 3) ? "pointer:" : string.Empty) + source3;
 					}
 				}
 				else
