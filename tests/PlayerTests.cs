@@ -194,11 +194,14 @@ public class PlayerTests
 	{
 		Start(Scenes.TouchEmulator);
 		GUIText log = GameObject.Find("Touch Log").guiText;
-		Run("frames 2", "mouse 400 200", "key mouse 0", "frames 2", "mouse 450 250", "frames 2");
-		Assert.StartsWith("Multi-Touch Enabled: True, Touch Count: 1\nTouch #0: id: 0, phase: ", log.text);
-		Assert.Contains("position: (450.0, 250.0)", log.text);
+		Run("frames 2", "mouse 400 200", "key mouse 0", "frames 2");
+		Assert.StartsWith("Multi-Touch Enabled: True, Touch Count: 1\nTouch #0: id: 0, phase: Began, position: (400.0, 200.0)", log.text);
+		Run("mouse 450 250", "frames 2");
+		Assert.Contains("Touch #0: id: 0, phase: Moved, position: (450.0, 250.0)", log.text);
 		Near(new Vector3(450 / 800f, 250 / 600f, 0), Find("Touch 1").position);
 		Run("release mouse 0", "frames 2");
+		Assert.Contains("Touch Count: 1\nTouch #0: id: 0, phase: Ended, position: (450.0, 250.0)", log.text);
+		Run("frames 2");
 		Assert.Contains("Touch Count: 0\n(no touches in list)", log.text);
 
 		// Marker 3 at (480, 480): a right click holds it touching, the next right click lets it go.

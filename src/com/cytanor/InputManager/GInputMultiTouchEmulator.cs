@@ -76,15 +76,16 @@ public class GInputMultiTouchEmulator : MonoBehaviour
 
 
 		// While dragging, the marker follows the mouse in viewport units; on release, a marker
-		// that this drag created is disabled again.
+		// that this drag created reports Ended once, then is disabled again.
 		if(touchDragActive >= 0) { // TOUCH DRAG, USER MOUSE MOVING A TOUCH
 			if(Input.GetKey("mouse 0")) {
 				touchesInstances[touchDragActive].gameObject.transform.position = new Vector3(mouseX / Screen.width, mouseY / Screen.height, touchesInstances[touchDragActive].gameObject.transform.position.z);
+				touchesInstances[touchDragActive].phase = TouchPhase.Stationary;
 			}else{
 				if(touchDragActiveTemporal) {
-					// at end, disable temporal activity
+					// at end, disable temporal activity once the touch is listed as ended
 					touchDragActiveTemporal = false;
-					touchesInstances[touchDragActive].touchEnabled = false;
+					touchesInstances[touchDragActive].phase = TouchPhase.Ended;
 				}
 
 				// touch drag ended
@@ -123,6 +124,7 @@ public class GInputMultiTouchEmulator : MonoBehaviour
 				for(int i = 0; i <= lastTouch; i++) {
 					if(!touchesInstances[i].touchEnabled) {
 						touchesInstances[i].touchEnabled = true;
+						touchesInstances[i].phase = TouchPhase.Began;
 						touchDragActive = i;
 
 						touchesInstances[touchDragActive].gameObject.transform.position = new Vector3(mouseX / Screen.width, mouseY / Screen.height, touchesInstances[touchDragActive].gameObject.transform.position.z);
@@ -199,6 +201,11 @@ public class GInputMultiTouchEmulator : MonoBehaviour
 					// is reported as Moved.
 					if(touches[touchCount].phase == TouchPhase.Stationary && touches[touchCount].deltaPosition.magnitude > 0.001f)
 						touches[touchCount].phase = TouchPhase.Moved;
+
+					if(touches[touchCount].phase == TouchPhase.Ended) {
+						touchesInstances[i2].touchEnabled = false;
+						touchesInstances[i2].ChangeAspect(false, false);
+					}
 
 					touchCount++;
 				}
