@@ -637,6 +637,7 @@ public partial class GAircraft : MonoBehaviour {
 		this.vibrationAmplitudePeak = this.vibrationAmplitude = vibrationAmplitude;
 		this.vibrationDuration = this.vibrationTime = vibrationDuration;
 		this.vibrationFrequency = vibrationFrequency;
+		this.vibrationLastTime = Time.realtimeSinceStartup;
 
 		return true;
 	}
@@ -854,7 +855,7 @@ public partial class GAircraft : MonoBehaviour {
 	
 	public void NGUIFlapsAction(){
 		this.flapsaction = true;
-		this.audio.PlayOneShot(soundFlaps,soundFlaps.length);
+		this.audio.PlayOneShot(soundFlaps);
 	}
 
 	// collect the parts: components on the object and its children, labeled parts by their child's name

@@ -300,22 +300,22 @@ public partial class GAircraft : MonoBehaviour {
                 }
             case TAxisSource.mix: {
                     inputThrottle_internal = inputThrottle_internal * (1.0f - inputThrottleGlobalSmoothFilter) +
-                                          inputThrottleGlobalSmoothFilter * (inputThrottle_internal2 + (GInput.GetAxis(inputThrottleSourceUnityAxis)*1.0f + 0.5f) - 0.5f);
+                                          inputThrottleGlobalSmoothFilter * (inputThrottle_internal2 + (GInput.GetAxis(inputThrottleSourceUnityAxis)*0.5f + 0.5f) - 0.5f);
                     break;
                 }
             case TAxisSource.inv_mix: {
                     inputThrottle_internal = inputThrottle_internal * (1.0f - inputThrottleGlobalSmoothFilter) +
-                                          inputThrottleGlobalSmoothFilter * (inputThrottle_internal2 + (-GInput.GetAxis(inputThrottleSourceUnityAxis)*1.0f + 0.5f) -0.5f);
+                                          inputThrottleGlobalSmoothFilter * (inputThrottle_internal2 + (-GInput.GetAxis(inputThrottleSourceUnityAxis)*0.5f + 0.5f) -0.5f);
                     break;
                 }
             case TAxisSource.mix_exp: {
                     inputThrottle_internal = inputThrottle_internal * (1.0f - inputThrottleGlobalSmoothFilter) +
-                                          inputThrottleGlobalSmoothFilter * (inputThrottle_internal2 + (ProcessInputAxisPow((GInput.GetAxis(inputThrottleSourceUnityAxis)*1.0f + 0.5f), inputThrottleSourceExpK)) - 0.5f);
+                                          inputThrottleGlobalSmoothFilter * (inputThrottle_internal2 + (ProcessInputAxisPow((GInput.GetAxis(inputThrottleSourceUnityAxis)*0.5f + 0.5f), inputThrottleSourceExpK)) - 0.5f);
                     break;
                 }
             case TAxisSource.inv_mix_exp: {
                     inputThrottle_internal = inputThrottle_internal * (1.0f - inputThrottleGlobalSmoothFilter) +
-                                          inputThrottleGlobalSmoothFilter * (inputThrottle_internal2 + (ProcessInputAxisPow((-GInput.GetAxis(inputThrottleSourceUnityAxis) * 1.0f + 0.5f), inputThrottleSourceExpK)) - 0.5f);
+                                          inputThrottleGlobalSmoothFilter * (inputThrottle_internal2 + (ProcessInputAxisPow((-GInput.GetAxis(inputThrottleSourceUnityAxis) * 0.5f + 0.5f), inputThrottleSourceExpK)) - 0.5f);
                     break;
                 }
         }
@@ -447,13 +447,13 @@ public partial class GAircraft : MonoBehaviour {
                 }
             case TAxisSource.mix_exp: {
                     inputElevator_output = inputElevator_output * (1.0f - inputElevatorGlobalSmoothFilter) +
-                                  inputElevatorGlobalSmoothFilter * (ProcessInputSensivity(inputElevatorTrim + inputElevator_internal, TSensivityChannel.elevator) +
+                                  inputElevatorGlobalSmoothFilter * (ProcessInputSensivity(inputElevatorTrim + ProcessInputAxisPow(inputElevator_internal, inputElevatorSourceExpK), TSensivityChannel.elevator) +
                                   ProcessInputSensivity(inputElevatorTrim + ProcessInputAxisPow(GInput.GetAxis(inputElevatorSourceUnityAxis) * 0.5f + 0.5f, inputElevatorSourceExpK), TSensivityChannel.elevator) - 0.5f);
                     break;
                 }
             case TAxisSource.inv_mix_exp: {
                     inputElevator_output = inputElevator_output * (1.0f - inputElevatorGlobalSmoothFilter) +
-                                  inputElevatorGlobalSmoothFilter * (ProcessInputSensivity(inputElevatorTrim + inputElevator_internal, TSensivityChannel.elevator) +
+                                  inputElevatorGlobalSmoothFilter * (ProcessInputSensivity(inputElevatorTrim + ProcessInputAxisPow(inputElevator_internal, inputElevatorSourceExpK), TSensivityChannel.elevator) +
                                   ProcessInputSensivity(inputElevatorTrim + ProcessInputAxisPow(-GInput.GetAxis(inputElevatorSourceUnityAxis) * 0.5f + 0.5f, inputElevatorSourceExpK), TSensivityChannel.elevator) - 0.5f);
                     break;
                 }
@@ -684,11 +684,11 @@ public partial class GAircraft : MonoBehaviour {
                             gearislem = false;
                             if ((inputGears_internal > 0.9f)) {
                                 inputGears_internal_enabled = false;
-                                audio.PlayOneShot(soundGearup, soundGearup.length);
+                                audio.PlayOneShot(soundGearup);
                             } else {
                                 if ((inputGears_internal < 0.1f)) {
                                     inputGears_internal_enabled = true;
-                                    audio.PlayOneShot(soundGeardn, soundGeardn.length);
+                                    audio.PlayOneShot(soundGeardn);
                                 }
                             }
                         }

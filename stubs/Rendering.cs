@@ -94,5 +94,5 @@ public class AudioSource : Component
 {
 	public float volume { get; set; } = 1;
 
-	public void PlayOneShot(AudioClip clip, float volumeScale) => Console.Out.WriteLine("Sound: " + (clip != null ? clip.name : "(none)"));
+	public void PlayOneShot(AudioClip clip) => Console.Out.WriteLine("Sound: " + (clip != null ? clip.name : "(none)"));
 }
