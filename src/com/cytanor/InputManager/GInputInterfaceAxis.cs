@@ -11,7 +11,7 @@ namespace com.cytanor.InputManager
 
 		string source = "Horizontal";
 		
-		int sourceType = 0;
+		int sourceType = InputSource.SOURCE_TYPE_GINPUT;
 		
 		int clampType = 0;
 		
@@ -21,7 +21,7 @@ namespace com.cytanor.InputManager
 
 		string source2 = null;
 		
-		int source2Type = 0;
+		int source2Type = InputSource.SOURCE_TYPE_GINPUT;
 		
 		int clamp2Type = 0;
 		
@@ -31,7 +31,7 @@ namespace com.cytanor.InputManager
 
 		string source3 = null;
 		
-		int source3Type = 0;
+		int source3Type = InputSource.SOURCE_TYPE_GINPUT;
 		
 		int clamp3Type = 0;
 		
@@ -120,10 +120,10 @@ namespace com.cytanor.InputManager
 				source = GInputHelper.configGetValueString(newConfigString, "source", source); // No prefix for basic version
 
 
-				if (GInputHelper.configGetValueBool(newConfigString, prefix + "useunity", sourceType == 1)) sourceType = 1;
-				else sourceType = sourceType == 2 ? sourceType : 0;
-				if (GInputHelper.configGetValueBool(newConfigString, prefix + "usekey", sourceType == 2)) sourceType = 2;
-				else sourceType = sourceType == 1 ? sourceType : 0;
+				if (GInputHelper.configGetValueBool(newConfigString, prefix + "useunity", sourceType == InputSource.SOURCE_TYPE_UNITY)) sourceType = InputSource.SOURCE_TYPE_UNITY;
+				else sourceType = sourceType == InputSource.SOURCE_TYPE_KEY ? sourceType : InputSource.SOURCE_TYPE_GINPUT;
+				if (GInputHelper.configGetValueBool(newConfigString, prefix + "usekey", sourceType == InputSource.SOURCE_TYPE_KEY)) sourceType = InputSource.SOURCE_TYPE_KEY;
+				else sourceType = sourceType == InputSource.SOURCE_TYPE_UNITY ? sourceType : InputSource.SOURCE_TYPE_GINPUT;
 
 				// Set source sensivity
 				sourceSensivity = GInputHelper.configGetValueFloat(newConfigString, prefix + "sensivity", 1.0f);
@@ -147,10 +147,10 @@ namespace com.cytanor.InputManager
 				source = GInputHelper.configGetValueString(newConfigString, "source1", source); // No prefix for basic version
 				
 				
-				if (GInputHelper.configGetValueBool(newConfigString, prefix + "1useunity", sourceType == 1)) sourceType = 1;
-				else sourceType = sourceType == 2 ? sourceType : 0;
-				if (GInputHelper.configGetValueBool(newConfigString, prefix + "1usekey", sourceType == 2)) sourceType = 2;
-				else sourceType = sourceType == 1 ? sourceType : 0;
+				if (GInputHelper.configGetValueBool(newConfigString, prefix + "1useunity", sourceType == InputSource.SOURCE_TYPE_UNITY)) sourceType = InputSource.SOURCE_TYPE_UNITY;
+				else sourceType = sourceType == InputSource.SOURCE_TYPE_KEY ? sourceType : InputSource.SOURCE_TYPE_GINPUT;
+				if (GInputHelper.configGetValueBool(newConfigString, prefix + "1usekey", sourceType == InputSource.SOURCE_TYPE_KEY)) sourceType = InputSource.SOURCE_TYPE_KEY;
+				else sourceType = sourceType == InputSource.SOURCE_TYPE_UNITY ? sourceType : InputSource.SOURCE_TYPE_GINPUT;
 				
 				// Set source sensivity
 				sourceSensivity = GInputHelper.configGetValueFloat(newConfigString, prefix + "1sensivity", sourceSensivity);
@@ -171,10 +171,10 @@ namespace com.cytanor.InputManager
 				source2 = GInputHelper.configGetValueString(newConfigString, "source2", null); // No prefix for basic version
 				
 				
-				if (GInputHelper.configGetValueBool(newConfigString, prefix + "2useunity", source2Type == 1)) source2Type = 1;
-				else source2Type = source2Type == 2 ? source2Type : 0;
-				if (GInputHelper.configGetValueBool(newConfigString, prefix + "2usekey", source2Type == 2)) source2Type = 2;
-				else source2Type = source2Type == 1 ? source2Type : 0;
+				if (GInputHelper.configGetValueBool(newConfigString, prefix + "2useunity", source2Type == InputSource.SOURCE_TYPE_UNITY)) source2Type = InputSource.SOURCE_TYPE_UNITY;
+				else source2Type = source2Type == InputSource.SOURCE_TYPE_KEY ? source2Type : InputSource.SOURCE_TYPE_GINPUT;
+				if (GInputHelper.configGetValueBool(newConfigString, prefix + "2usekey", source2Type == InputSource.SOURCE_TYPE_KEY)) source2Type = InputSource.SOURCE_TYPE_KEY;
+				else source2Type = source2Type == InputSource.SOURCE_TYPE_UNITY ? source2Type : InputSource.SOURCE_TYPE_GINPUT;
 				
 				// Set source sensivity
 				source2Sensivity = GInputHelper.configGetValueFloat(newConfigString, prefix + "2sensivity", 1.0f);
@@ -194,10 +194,10 @@ namespace com.cytanor.InputManager
 				source3 = GInputHelper.configGetValueString(newConfigString, "source3", null); // No prefix for basic version
 				
 				
-				if (GInputHelper.configGetValueBool(newConfigString, prefix + "3useunity", source3Type == 1)) source3Type = 1;
-				else source3Type = source3Type == 2 ? source3Type : 0;
-				if (GInputHelper.configGetValueBool(newConfigString, prefix + "3usekey", source3Type == 2)) source3Type = 2;
-				else source3Type = source3Type == 1 ? source3Type : 0;
+				if (GInputHelper.configGetValueBool(newConfigString, prefix + "3useunity", source3Type == InputSource.SOURCE_TYPE_UNITY)) source3Type = InputSource.SOURCE_TYPE_UNITY;
+				else source3Type = source3Type == InputSource.SOURCE_TYPE_KEY ? source3Type : InputSource.SOURCE_TYPE_GINPUT;
+				if (GInputHelper.configGetValueBool(newConfigString, prefix + "3usekey", source3Type == InputSource.SOURCE_TYPE_KEY)) source3Type = InputSource.SOURCE_TYPE_KEY;
+				else source3Type = source3Type == InputSource.SOURCE_TYPE_UNITY ? source3Type : InputSource.SOURCE_TYPE_GINPUT;
 				
 				// Set source sensivity
 				source3Sensivity = GInputHelper.configGetValueFloat(newConfigString, prefix + "3sensivity", 1.0f);
@@ -220,17 +220,17 @@ namespace com.cytanor.InputManager
 				if (source.IndexOf("ginput:") == 0)
 				{
 					source = source.Substring("ginput:".Length);
-					sourceType = 0;
+					sourceType = InputSource.SOURCE_TYPE_GINPUT;
 				}
 				else if (source.IndexOf("unity:") == 0)
 				{
 					source = source.Substring("unity:".Length);
-					sourceType = 1;
+					sourceType = InputSource.SOURCE_TYPE_UNITY;
 				}
 				else if (source.IndexOf("key:") == 0)
 				{
 					source = source.Substring("key:".Length);
-					sourceType = 2;
+					sourceType = InputSource.SOURCE_TYPE_KEY;
 				}
 
 				// Set source multiplicator
@@ -246,7 +246,7 @@ namespace com.cytanor.InputManager
 				}
 
 				// Check absolute property
-				if (sourceType == 0)
+				if (sourceType == InputSource.SOURCE_TYPE_GINPUT)
 				{
 					string sourceConfig = GInputManager.configInterface(source);
 					if (sourceConfig != null)
@@ -273,17 +273,17 @@ namespace com.cytanor.InputManager
 					if (source2.IndexOf("ginput:") == 0)
 					{
 						source2 = source2.Substring("ginput:".Length);
-						source2Type = 0;
+						source2Type = InputSource.SOURCE_TYPE_GINPUT;
 					}
 					else if (source2.IndexOf("unity:") == 0)
 					{
 						source2 = source2.Substring("unity:".Length);
-						source2Type = 1;
+						source2Type = InputSource.SOURCE_TYPE_UNITY;
 					}
 					else if (source2.IndexOf("key:") == 0)
 					{
 						source2 = source2.Substring("key:".Length);
-						source2Type = 2;
+						source2Type = InputSource.SOURCE_TYPE_KEY;
 					}
 					
 					// Set source multiplicator
@@ -299,7 +299,7 @@ namespace com.cytanor.InputManager
 					}
 					
 					// Check absolute property
-					if (source2Type == 0)
+					if (source2Type == InputSource.SOURCE_TYPE_GINPUT)
 					{
 						string sourceConfig = GInputManager.configInterface(source2);
 						if (sourceConfig != null)
@@ -327,17 +327,17 @@ namespace com.cytanor.InputManager
 					if (source3.IndexOf("ginput:") == 0)
 					{
 						source3 = source3.Substring("ginput:".Length);
-						source3Type = 0;
+						source3Type = InputSource.SOURCE_TYPE_GINPUT;
 					}
 					else if (source3.IndexOf("unity:") == 0)
 					{
 						source3 = source3.Substring("unity:".Length);
-						source3Type = 1;
+						source3Type = InputSource.SOURCE_TYPE_UNITY;
 					}
 					else if (source3.IndexOf("key:") == 0)
 					{
 						source3 = source3.Substring("key:".Length);
-						source3Type = 2;
+						source3Type = InputSource.SOURCE_TYPE_KEY;
 					}
 					
 					// Set source multiplicator
@@ -353,7 +353,7 @@ namespace com.cytanor.InputManager
 					}
 					
 					// Check absolute property
-					if (source3Type == 0)
+					if (source3Type == InputSource.SOURCE_TYPE_GINPUT)
 					{
 						string sourceConfig = GInputManager.configInterface(source3);
 						if (sourceConfig != null)
@@ -410,7 +410,7 @@ namespace com.cytanor.InputManager
 						configSource += sourceSensivity.ToString(CultureInfo.InvariantCulture) + "*";
 					}
 					
-					newConfig = "type=axis;source=" + (sourceType == 0 ? string.Empty : (sourceType == 1 ? "unity:" : (sourceType == 2 ? "key:" : string.Empty))) + configSource + source + string.Empty;
+					newConfig = "type=axis;source=" + (sourceType == InputSource.SOURCE_TYPE_GINPUT ? string.Empty : (sourceType == InputSource.SOURCE_TYPE_UNITY ? "unity:" : (sourceType == InputSource.SOURCE_TYPE_KEY ? "key:" : string.Empty))) + configSource + source + string.Empty;
 				}
 				else
 				{
@@ -430,7 +430,7 @@ namespace com.cytanor.InputManager
 						configSource = ";sensivity=" + sourceSensivity.ToString(CultureInfo.InvariantCulture);
 					}
 
-					newConfig = "type=axis;source=" + source + configSource + (sourceType == 0 ? string.Empty : (sourceType == 1 ? ";useunity=true" : (sourceType == 2 ? ";usekey=true" : string.Empty))) + string.Empty;
+					newConfig = "type=axis;source=" + source + configSource + (sourceType == InputSource.SOURCE_TYPE_GINPUT ? string.Empty : (sourceType == InputSource.SOURCE_TYPE_UNITY ? ";useunity=true" : (sourceType == InputSource.SOURCE_TYPE_KEY ? ";usekey=true" : string.Empty))) + string.Empty;
 				}
 				
 
@@ -463,7 +463,7 @@ namespace com.cytanor.InputManager
 						configSource += sourceSensivity.ToString(CultureInfo.InvariantCulture) + "*";
 					}
 
-					newConfig = "type=axis;source1=" + (sourceType == 0 ? string.Empty : (sourceType == 1 ? "unity:" : (sourceType == 2 ? "key:" : string.Empty))) + configSource + source;
+					newConfig = "type=axis;source1=" + (sourceType == InputSource.SOURCE_TYPE_GINPUT ? string.Empty : (sourceType == InputSource.SOURCE_TYPE_UNITY ? "unity:" : (sourceType == InputSource.SOURCE_TYPE_KEY ? "key:" : string.Empty))) + configSource + source;
 					if (clampType > 0)
 					{
 						newConfig += ";clamp1=+";
@@ -488,7 +488,7 @@ namespace com.cytanor.InputManager
 					
 					if (source2 != null)
 					{ 
-						newConfig += ";source2=" + (source2Type == 0 ? string.Empty : (source2Type == 1 ? "unity:" : (source2Type == 2 ? "key:" : string.Empty))) + configSource + source2;
+						newConfig += ";source2=" + (source2Type == InputSource.SOURCE_TYPE_GINPUT ? string.Empty : (source2Type == InputSource.SOURCE_TYPE_UNITY ? "unity:" : (source2Type == InputSource.SOURCE_TYPE_KEY ? "key:" : string.Empty))) + configSource + source2;
 					}
 					if (source2 != null)
 					{
@@ -517,7 +517,7 @@ namespace com.cytanor.InputManager
 					
 					if (source3 != null)
 					{ 
-						newConfig += ";source3=" + (source3Type == 0 ? string.Empty : (source3Type == 1 ? "unity:" : (source3Type == 2 ? "key:" : string.Empty))) + configSource + source3;
+						newConfig += ";source3=" + (source3Type == InputSource.SOURCE_TYPE_GINPUT ? string.Empty : (source3Type == InputSource.SOURCE_TYPE_UNITY ? "unity:" : (source3Type == InputSource.SOURCE_TYPE_KEY ? "key:" : string.Empty))) + configSource + source3;
 					}
 					if (source3 != null)
 					{
@@ -549,7 +549,7 @@ namespace com.cytanor.InputManager
 						configSource = ";" + prefix + "1sensivity=" + sourceSensivity.ToString(CultureInfo.InvariantCulture);
 					}
 				
-					newConfig = "type=axis;source1=" + source + configSource + (sourceType == 0 ? string.Empty : (sourceType == 1 ? ";" + prefix + "1useunity=true" : (sourceType == 2 ? ";" + prefix + "1usekey=true" : string.Empty)));
+					newConfig = "type=axis;source1=" + source + configSource + (sourceType == InputSource.SOURCE_TYPE_GINPUT ? string.Empty : (sourceType == InputSource.SOURCE_TYPE_UNITY ? ";" + prefix + "1useunity=true" : (sourceType == InputSource.SOURCE_TYPE_KEY ? ";" + prefix + "1usekey=true" : string.Empty)));
 				
 					if (clampType > 0)
 					{
@@ -575,7 +575,7 @@ namespace com.cytanor.InputManager
 					
 					if (source2 != null)
 					{
-						newConfig += ";source2=" + source2 + configSource + (source2Type == 0 ? string.Empty : (source2Type == 1 ? ";" + prefix + "2useunity=true" : (source2Type == 2 ? ";" + prefix + "2usekey=true" : string.Empty)));
+						newConfig += ";source2=" + source2 + configSource + (source2Type == InputSource.SOURCE_TYPE_GINPUT ? string.Empty : (source2Type == InputSource.SOURCE_TYPE_UNITY ? ";" + prefix + "2useunity=true" : (source2Type == InputSource.SOURCE_TYPE_KEY ? ";" + prefix + "2usekey=true" : string.Empty)));
 					}
 					if (source2 != null)
 					{
@@ -604,7 +604,7 @@ namespace com.cytanor.InputManager
 					
 					if (source3 != null)
 					{
-						newConfig += ";source3=" + source3 + configSource + (source3Type == 0 ? string.Empty : (source3Type == 1 ? ";" + prefix + "3useunity=true" : (source3Type == 2 ? ";" + prefix + "3usekey=true" : string.Empty)));
+						newConfig += ";source3=" + source3 + configSource + (source3Type == InputSource.SOURCE_TYPE_GINPUT ? string.Empty : (source3Type == InputSource.SOURCE_TYPE_UNITY ? ";" + prefix + "3useunity=true" : (source3Type == InputSource.SOURCE_TYPE_KEY ? ";" + prefix + "3usekey=true" : string.Empty)));
 					}
 					if (source3 != null)
 					{
@@ -673,13 +673,13 @@ namespace com.cytanor.InputManager
 					switch (source3Type)
 					{
 						default:
-						case 0:
+						case InputSource.SOURCE_TYPE_GINPUT:
 							lastAxisValue_absolute = source3Sensivity * clampValue(GInput.GetAxis(source3), clamp3Type);
 							break;
-						case 1:
+						case InputSource.SOURCE_TYPE_UNITY:
 							lastAxisValue_absolute = source3Sensivity * clampValue(Input.GetAxis(source3), clamp3Type);
 							break;
-						case 2:
+						case InputSource.SOURCE_TYPE_KEY:
 							lastAxisValue_absolute = source3Sensivity * clampValue(Input.GetKey(source3) ? 1.0f : 0.0f, clamp3Type);
 							break;
 					}
@@ -689,13 +689,13 @@ namespace com.cytanor.InputManager
 					switch (source2Type)
 					{
 						default:
-						case 0:
+						case InputSource.SOURCE_TYPE_GINPUT:
 							lastAxisValue_absolute = source2Sensivity * clampValue(GInput.GetAxis(source2), clamp2Type);
 							break;
-						case 1:
+						case InputSource.SOURCE_TYPE_UNITY:
 							lastAxisValue_absolute = source2Sensivity * clampValue(Input.GetAxis(source2), clamp2Type);
 							break;
-						case 2:
+						case InputSource.SOURCE_TYPE_KEY:
 							lastAxisValue_absolute = source2Sensivity * clampValue(Input.GetKey(source2) ? 1.0f : 0.0f, clamp2Type);
 							break;
 					}
@@ -705,13 +705,13 @@ namespace com.cytanor.InputManager
 					switch (sourceType)
 					{
 					default:
-					case 0:
+					case InputSource.SOURCE_TYPE_GINPUT:
 						lastAxisValue_absolute = sourceSensivity * clampValue(GInput.GetAxis(source), clampType);
 						break;
-					case 1:
+					case InputSource.SOURCE_TYPE_UNITY:
 						lastAxisValue_absolute = sourceSensivity * clampValue(Input.GetAxis(source), clampType);
 						break;
-					case 2:
+					case InputSource.SOURCE_TYPE_KEY:
 						lastAxisValue_absolute = sourceSensivity * clampValue(Input.GetKey(source) ? 1.0f : 0.0f, clampType);
 						break;
 					}
@@ -721,13 +721,13 @@ namespace com.cytanor.InputManager
 					switch (sourceType)
 					{
 						default:
-						case 0:
+						case InputSource.SOURCE_TYPE_GINPUT:
 							lastAxisValue += sourceSensivity * clampValue(GInput.GetAxis(source), clampType);
 							break;
-						case 1:
+						case InputSource.SOURCE_TYPE_UNITY:
 							lastAxisValue += sourceSensivity * clampValue(Input.GetAxis(source), clampType);
 							break;
-						case 2:
+						case InputSource.SOURCE_TYPE_KEY:
 							lastAxisValue += sourceSensivity * clampValue(Input.GetKey(source) ? 1.0f : 0.0f, clampType);
 							break;
 					}
@@ -740,13 +740,13 @@ namespace com.cytanor.InputManager
 					switch (source2Type)
 					{
 						default:
-						case 0:
+						case InputSource.SOURCE_TYPE_GINPUT:
 							lastAxisValue += source2Sensivity * clampValue(GInput.GetAxis(source2), clamp2Type);
 							break;
-						case 1:
+						case InputSource.SOURCE_TYPE_UNITY:
 							lastAxisValue += source2Sensivity * clampValue(Input.GetAxis(source2), clamp2Type);
 							break;
-						case 2:
+						case InputSource.SOURCE_TYPE_KEY:
 							lastAxisValue += source2Sensivity * clampValue(Input.GetKey(source2) ? 1.0f : 0.0f, clamp2Type);
 							break;
 					}
@@ -757,13 +757,13 @@ namespace com.cytanor.InputManager
 					switch (source3Type)
 					{
 						default:
-						case 0:
+						case InputSource.SOURCE_TYPE_GINPUT:
 							lastAxisValue += source3Sensivity * clampValue(GInput.GetAxis(source3), clamp3Type);
 							break;
-						case 1:
+						case InputSource.SOURCE_TYPE_UNITY:
 							lastAxisValue += source3Sensivity * clampValue(Input.GetAxis(source3), clamp3Type);
 							break;
-						case 2:
+						case InputSource.SOURCE_TYPE_KEY:
 							lastAxisValue += source3Sensivity * clampValue(Input.GetKey(source3) ? 1.0f : 0.0f, clamp3Type);
 							break;
 					}
@@ -777,10 +777,9 @@ namespace com.cytanor.InputManager
 					if (lastAxisValue_absolute > outputClampMax) lastAxisValue_absolute = outputClampMax;
 				}
 				
-				float ret;
-				filterValue = ret = (1 - filterCoef) * filterValue + filterCoef * lastAxisValue_absolute;
+				filterValue = (1 - filterCoef) * filterValue + filterCoef * lastAxisValue_absolute;
 				
-				return ret;
+				return filterValue;
 			}
 			catch (Exception exc)
 			{

@@ -11,11 +11,11 @@ namespace com.cytanor.InputManager
 	{
 		private string configString = string.Empty;
 		private string source = "Fire1";
-		private int sourceType = 0;
+		private int sourceType = InputSource.SOURCE_TYPE_GINPUT;
 		private string source2 = null;
-		private int source2Type = 0;
+		private int source2Type = InputSource.SOURCE_TYPE_GINPUT;
 		private string source3 = null;
-		private int source3Type = 0;
+		private int source3Type = InputSource.SOURCE_TYPE_GINPUT;
 		private string flags = string.Empty;
 		private string ifTouch = null;
 		private bool outputHold = false;
@@ -34,9 +34,9 @@ namespace com.cytanor.InputManager
 		/// </summary>
 		public string InputConfig(string inputName, string newConfigString)
 		{
-			string usePrefixOld = "source";
-			bool usePrefixNew = true;
-			bool disableMultipleSources = true;
+			string prefix = "source";
+			bool simpleMode = true;
+			bool extendedMode = true;
 			
 			if (newConfigString != null)
 			{	
@@ -46,20 +46,20 @@ namespace com.cytanor.InputManager
 				source = GInputHelper.configGetValueString(newConfigString, "source", source);
 					
 					// only one infurma required
-				if (GInputHelper.configGetValueBool(newConfigString, usePrefixOld + "useunity", sourceType == 1))  { sourceType = 1; }
-				else { sourceType = (sourceType == 2) ? sourceType : 0; }
-				if (GInputHelper.configGetValueBool(newConfigString, usePrefixOld + "usekey", sourceType == 2))  { sourceType = 2; }
-				else { sourceType = (sourceType == 1) ? sourceType : 0; }
+				if (GInputHelper.configGetValueBool(newConfigString, prefix + "useunity", sourceType == InputSource.SOURCE_TYPE_UNITY))  { sourceType = InputSource.SOURCE_TYPE_UNITY; }
+				else { sourceType = (sourceType == InputSource.SOURCE_TYPE_KEY) ? sourceType : InputSource.SOURCE_TYPE_GINPUT; }
+				if (GInputHelper.configGetValueBool(newConfigString, prefix + "usekey", sourceType == InputSource.SOURCE_TYPE_KEY))  { sourceType = InputSource.SOURCE_TYPE_KEY; }
+				else { sourceType = (sourceType == InputSource.SOURCE_TYPE_UNITY) ? sourceType : InputSource.SOURCE_TYPE_GINPUT; }
 				
 				// "source1" overrides "source" when both are present; if neither is present, the
 				// previous value is kept.
 				source = GInputHelper.configGetValueString(newConfigString, "source1", source);
 					
 					// only one infurma required
-				if (GInputHelper.configGetValueBool(newConfigString, usePrefixOld + "1useunity", sourceType == 1))  { sourceType = 1; }
-				else { sourceType = (sourceType == 2) ? sourceType : 0; }
-				if (GInputHelper.configGetValueBool(newConfigString, usePrefixOld + "1usekey", sourceType == 2))  { sourceType = 2; }
-				else { sourceType = (sourceType == 1) ? sourceType : 0; }
+				if (GInputHelper.configGetValueBool(newConfigString, prefix + "1useunity", sourceType == InputSource.SOURCE_TYPE_UNITY))  { sourceType = InputSource.SOURCE_TYPE_UNITY; }
+				else { sourceType = (sourceType == InputSource.SOURCE_TYPE_KEY) ? sourceType : InputSource.SOURCE_TYPE_GINPUT; }
+				if (GInputHelper.configGetValueBool(newConfigString, prefix + "1usekey", sourceType == InputSource.SOURCE_TYPE_KEY))  { sourceType = InputSource.SOURCE_TYPE_KEY; }
+				else { sourceType = (sourceType == InputSource.SOURCE_TYPE_UNITY) ? sourceType : InputSource.SOURCE_TYPE_GINPUT; }
 				
 				
 				// Unlike source, source2 and source3 default to null, so leaving the key out
@@ -67,19 +67,19 @@ namespace com.cytanor.InputManager
 				source2 = GInputHelper.configGetValueString(newConfigString, "source2", null);
 					
 					// only one infurma required
-				if (GInputHelper.configGetValueBool(newConfigString, usePrefixOld + "2useunity", source2Type == 1))  { source2Type = 1; }
-				else { source2Type = (source2Type == 2) ? source2Type : 0; }
-				if (GInputHelper.configGetValueBool(newConfigString, usePrefixOld + "2usekey", source2Type == 2))  { source2Type = 2; }
-				else { source2Type = (source2Type == 1) ? source2Type : 0; }
+				if (GInputHelper.configGetValueBool(newConfigString, prefix + "2useunity", source2Type == InputSource.SOURCE_TYPE_UNITY))  { source2Type = InputSource.SOURCE_TYPE_UNITY; }
+				else { source2Type = (source2Type == InputSource.SOURCE_TYPE_KEY) ? source2Type : InputSource.SOURCE_TYPE_GINPUT; }
+				if (GInputHelper.configGetValueBool(newConfigString, prefix + "2usekey", source2Type == InputSource.SOURCE_TYPE_KEY))  { source2Type = InputSource.SOURCE_TYPE_KEY; }
+				else { source2Type = (source2Type == InputSource.SOURCE_TYPE_UNITY) ? source2Type : InputSource.SOURCE_TYPE_GINPUT; }
 				
 				
 				source3 = GInputHelper.configGetValueString(newConfigString, "source3", null);
 					
 					// only one infurma required
-				if (GInputHelper.configGetValueBool(newConfigString, usePrefixOld + "3useunity", source3Type == 1))  { source3Type = 1; }
-				else { source3Type = (source3Type == 2) ? source3Type : 0; }
-				if (GInputHelper.configGetValueBool(newConfigString, usePrefixOld + "3usekey", source3Type == 2))  { source3Type = 2; }
-				else { source3Type = (source3Type == 1) ? source3Type : 0; }
+				if (GInputHelper.configGetValueBool(newConfigString, prefix + "3useunity", source3Type == InputSource.SOURCE_TYPE_UNITY))  { source3Type = InputSource.SOURCE_TYPE_UNITY; }
+				else { source3Type = (source3Type == InputSource.SOURCE_TYPE_KEY) ? source3Type : InputSource.SOURCE_TYPE_GINPUT; }
+				if (GInputHelper.configGetValueBool(newConfigString, prefix + "3usekey", source3Type == InputSource.SOURCE_TYPE_KEY))  { source3Type = InputSource.SOURCE_TYPE_KEY; }
+				else { source3Type = (source3Type == InputSource.SOURCE_TYPE_UNITY) ? source3Type : InputSource.SOURCE_TYPE_GINPUT; }
 				
 				
 				ifTouch = GInputHelper.configGetValueString(newConfigString, "ifpointer", null);
@@ -89,18 +89,18 @@ namespace com.cytanor.InputManager
 				
 					// analyze the 3 sources
 				
-				if (source.IndexOf("ginput:") == 0) { source = source.Substring("ginput:".Length); sourceType = 0; }
+				if (source.IndexOf("ginput:") == 0) { source = source.Substring("ginput:".Length); sourceType = InputSource.SOURCE_TYPE_GINPUT; }
 				else if (source.IndexOf("pointer:") == 0) { source = source.Substring("pointer:".Length); sourceType = 3; }
 				else if (source.IndexOf("touch:") == 0) { source = source.Substring("touch:".Length); sourceType = 3; }
-				else if (source.IndexOf("unity:") == 0) { source = source.Substring("unity:".Length); sourceType = 1; }
-				else if (source.IndexOf("key:") == 0) { source = source.Substring("key:".Length); sourceType = 2; }
+				else if (source.IndexOf("unity:") == 0) { source = source.Substring("unity:".Length); sourceType = InputSource.SOURCE_TYPE_UNITY; }
+				else if (source.IndexOf("key:") == 0) { source = source.Substring("key:".Length); sourceType = InputSource.SOURCE_TYPE_KEY; }
 				// An unprefixed source is a ginput one, unless a useunity or usekey flag gives its type.
-				else if (!GInputHelper.configHasValue(newConfigString, usePrefixOld + "useunity") && !GInputHelper.configHasValue(newConfigString, usePrefixOld + "usekey")
-					&& !GInputHelper.configHasValue(newConfigString, usePrefixOld + "1useunity") && !GInputHelper.configHasValue(newConfigString, usePrefixOld + "1usekey")) { sourceType = 0; }
+				else if (!GInputHelper.configHasValue(newConfigString, prefix + "useunity") && !GInputHelper.configHasValue(newConfigString, prefix + "usekey")
+					&& !GInputHelper.configHasValue(newConfigString, prefix + "1useunity") && !GInputHelper.configHasValue(newConfigString, prefix + "1usekey")) { sourceType = InputSource.SOURCE_TYPE_GINPUT; }
 				
 				// A ginput source passes its own "flags" on to this button; several are joined
 				// with commas.
-				if (sourceType == 0 /*"ginput:"*/)
+				if (sourceType == InputSource.SOURCE_TYPE_GINPUT /*"ginput:"*/)
 				{		// we should ask the other source
 					string interfaceConfigString = GInputManager.configInterface(source);
 					if (interfaceConfigString != null)
@@ -124,14 +124,14 @@ namespace com.cytanor.InputManager
 				
 				if (source2 != null)
 				{
-					if (source2.IndexOf("ginput:") == 0) { source2 = source2.Substring("ginput:".Length); source2Type = 0; }
+					if (source2.IndexOf("ginput:") == 0) { source2 = source2.Substring("ginput:".Length); source2Type = InputSource.SOURCE_TYPE_GINPUT; }
 					else if (source2.IndexOf("pointer:") == 0) { source2 = source2.Substring("pointer:".Length); source2Type = 3; }
 					else if (source2.IndexOf("touch:") == 0) { source2 = source2.Substring("touch:".Length); source2Type = 3; }
-					else if (source2.IndexOf("unity:") == 0) { source2 = source2.Substring("unity:".Length); source2Type = 1; }
-					else if (source2.IndexOf("key:") == 0) { source2 = source2.Substring("key:".Length); source2Type = 2; }
-					else if (!GInputHelper.configHasValue(newConfigString, usePrefixOld + "2useunity") && !GInputHelper.configHasValue(newConfigString, usePrefixOld + "2usekey")) { source2Type = 0; }
+					else if (source2.IndexOf("unity:") == 0) { source2 = source2.Substring("unity:".Length); source2Type = InputSource.SOURCE_TYPE_UNITY; }
+					else if (source2.IndexOf("key:") == 0) { source2 = source2.Substring("key:".Length); source2Type = InputSource.SOURCE_TYPE_KEY; }
+					else if (!GInputHelper.configHasValue(newConfigString, prefix + "2useunity") && !GInputHelper.configHasValue(newConfigString, prefix + "2usekey")) { source2Type = InputSource.SOURCE_TYPE_GINPUT; }
 					
-					if (source2Type == 0 /*"ginput:"*/)
+					if (source2Type == InputSource.SOURCE_TYPE_GINPUT /*"ginput:"*/)
 					{		// we should ask the other source
 						string interfaceConfigString = GInputManager.configInterface(source2);
 						if (interfaceConfigString != null)
@@ -155,14 +155,14 @@ namespace com.cytanor.InputManager
 				
 				if (source3 != null)
 				{
-					if (source3.IndexOf("ginput:") == 0) { source3 = source3.Substring("ginput:".Length); source3Type = 0; }
+					if (source3.IndexOf("ginput:") == 0) { source3 = source3.Substring("ginput:".Length); source3Type = InputSource.SOURCE_TYPE_GINPUT; }
 					else if (source3.IndexOf("pointer:") == 0) { source3 = source3.Substring("pointer:".Length); source3Type = 3; }
 					else if (source3.IndexOf("touch:") == 0) { source3 = source3.Substring("touch:".Length); source3Type = 3; }
-					else if (source3.IndexOf("unity:") == 0) { source3 = source3.Substring("unity:".Length); source3Type = 1; }
-					else if (source3.IndexOf("key:") == 0) { source3 = source3.Substring("key:".Length); source3Type = 2; }
-					else if (!GInputHelper.configHasValue(newConfigString, usePrefixOld + "3useunity") && !GInputHelper.configHasValue(newConfigString, usePrefixOld + "3usekey")) { source3Type = 0; }
+					else if (source3.IndexOf("unity:") == 0) { source3 = source3.Substring("unity:".Length); source3Type = InputSource.SOURCE_TYPE_UNITY; }
+					else if (source3.IndexOf("key:") == 0) { source3 = source3.Substring("key:".Length); source3Type = InputSource.SOURCE_TYPE_KEY; }
+					else if (!GInputHelper.configHasValue(newConfigString, prefix + "3useunity") && !GInputHelper.configHasValue(newConfigString, prefix + "3usekey")) { source3Type = InputSource.SOURCE_TYPE_GINPUT; }
 					
-					if (source3Type == 0 /*"ginput:"*/)
+					if (source3Type == InputSource.SOURCE_TYPE_GINPUT /*"ginput:"*/)
 					{		// we should ask the other source
 						string interfaceConfigString = GInputManager.configInterface(source3);
 						if (interfaceConfigString != null)
@@ -194,50 +194,50 @@ namespace com.cytanor.InputManager
 			}
 			
 			// Runs on every call, including read-only calls with a null config.
-			configString = GInputHelper.configExtract(configString, "flags;source;"+usePrefixOld+"useunity;"+usePrefixOld+"usekey;source1;"+usePrefixOld+"1useunity;"+usePrefixOld+"1usekey;source2;"+usePrefixOld+"2useunity;"+usePrefixOld+"2usekey;source3;"+usePrefixOld+"3useunity;"+usePrefixOld+"3usekey");
+			configString = GInputHelper.configExtract(configString, "flags;source;"+prefix+"useunity;"+prefix+"usekey;source1;"+prefix+"1useunity;"+prefix+"1usekey;source2;"+prefix+"2useunity;"+prefix+"2usekey;source3;"+prefix+"3useunity;"+prefix+"3usekey");
 			
 			String finalConfigString;
-			// disableMultipleSources is fixed to true, so the output always uses the
+			// extendedMode is fixed to true, so the output always uses the
 			// source1/source2/source3 keys.
-			if (!disableMultipleSources && (source2 == null) && (source3 == null))
+			if (!extendedMode && (source2 == null) && (source3 == null))
 			{
 				// use one source for backward compatibility
-				if (usePrefixNew)
+				if (simpleMode)
 				{
-					finalConfigString = "type=button;source=" + ((sourceType == 0) ? string.Empty : (sourceType == 1) ? ";"+usePrefixOld+"unity:" : (sourceType == 2) ? ";"+usePrefixOld+"key:" : string.Empty) + source + string.Empty;
+					finalConfigString = "type=button;source=" + ((sourceType == InputSource.SOURCE_TYPE_GINPUT) ? string.Empty : (sourceType == InputSource.SOURCE_TYPE_UNITY) ? ";"+prefix+"unity:" : (sourceType == InputSource.SOURCE_TYPE_KEY) ? ";"+prefix+"key:" : string.Empty) + source + string.Empty;
 				}
 				else
 				{
-					finalConfigString = "type=button;source=" + source + ((sourceType == 0) ? string.Empty : (sourceType == 1) ? ";"+usePrefixOld+"useunity=true" : (sourceType == 2) ? ";"+usePrefixOld+"usekey=true" : string.Empty);
+					finalConfigString = "type=button;source=" + source + ((sourceType == InputSource.SOURCE_TYPE_GINPUT) ? string.Empty : (sourceType == InputSource.SOURCE_TYPE_UNITY) ? ";"+prefix+"useunity=true" : (sourceType == InputSource.SOURCE_TYPE_KEY) ? ";"+prefix+"usekey=true" : string.Empty);
 				}
 			}
 			else
 			{
 				// 3 entries
-				if (usePrefixNew)
+				if (simpleMode)
 				{
 					// For example, type 2 with source "space" gives
 					// "type=button;source1=key:space".
-					finalConfigString = "type=button;source1=" + ((sourceType == 0) ? string.Empty : (sourceType == 1) ? "unity:" : (sourceType == 2) ? "key:" : (sourceType == 3) ? "pointer:" : string.Empty) + source;
+					finalConfigString = "type=button;source1=" + ((sourceType == InputSource.SOURCE_TYPE_GINPUT) ? string.Empty : (sourceType == InputSource.SOURCE_TYPE_UNITY) ? "unity:" : (sourceType == InputSource.SOURCE_TYPE_KEY) ? "key:" : (sourceType == 3) ? "pointer:" : string.Empty) + source;
 					if (source2 != null)
 					{
-						finalConfigString += ";source2=" + ((source2Type == 0) ? string.Empty : (source2Type == 1) ? "unity:" : (source2Type == 2) ? "key:" : (source2Type == 3) ? "pointer:" : string.Empty) + source2;
+						finalConfigString += ";source2=" + ((source2Type == InputSource.SOURCE_TYPE_GINPUT) ? string.Empty : (source2Type == InputSource.SOURCE_TYPE_UNITY) ? "unity:" : (source2Type == InputSource.SOURCE_TYPE_KEY) ? "key:" : (source2Type == 3) ? "pointer:" : string.Empty) + source2;
 					}
 					if (source3 != null)
 					{
-						finalConfigString += ";source3=" + ((source3Type == 0) ? string.Empty : (source3Type == 1) ? "unity:" : (source3Type == 2) ? "key:" : (source3Type == 3) ? "pointer:" : string.Empty) + source3;
+						finalConfigString += ";source3=" + ((source3Type == InputSource.SOURCE_TYPE_GINPUT) ? string.Empty : (source3Type == InputSource.SOURCE_TYPE_UNITY) ? "unity:" : (source3Type == InputSource.SOURCE_TYPE_KEY) ? "key:" : (source3Type == 3) ? "pointer:" : string.Empty) + source3;
 					}
 				}
 				else
 				{
-					finalConfigString = "type=button;source1=" + source + ((sourceType == 0) ? string.Empty : (sourceType == 1) ? ";"+usePrefixOld+"1useunity=true" : (sourceType == 2) ? ";"+usePrefixOld+"1usekey=true" : string.Empty);
+					finalConfigString = "type=button;source1=" + source + ((sourceType == InputSource.SOURCE_TYPE_GINPUT) ? string.Empty : (sourceType == InputSource.SOURCE_TYPE_UNITY) ? ";"+prefix+"1useunity=true" : (sourceType == InputSource.SOURCE_TYPE_KEY) ? ";"+prefix+"1usekey=true" : string.Empty);
 					if (source2 != null)
 					{
-						finalConfigString += ";source2=" + source2 + ((source2Type == 0) ? string.Empty : (source2Type == 1) ? ";"+usePrefixOld+"2useunity=true" : (source2Type == 2) ? ";"+usePrefixOld+"2usekey=true" : string.Empty);
+						finalConfigString += ";source2=" + source2 + ((source2Type == InputSource.SOURCE_TYPE_GINPUT) ? string.Empty : (source2Type == InputSource.SOURCE_TYPE_UNITY) ? ";"+prefix+"2useunity=true" : (source2Type == InputSource.SOURCE_TYPE_KEY) ? ";"+prefix+"2usekey=true" : string.Empty);
 					}
 					if (source3 != null)
 					{
-						finalConfigString += ";source3=" + source3 + ((source3Type == 0) ? string.Empty : (source3Type == 1) ? ";"+usePrefixOld+"3useunity=true" : (source3Type == 2) ? ";"+usePrefixOld+"3usekey=true" : string.Empty);
+						finalConfigString += ";source3=" + source3 + ((source3Type == InputSource.SOURCE_TYPE_GINPUT) ? string.Empty : (source3Type == InputSource.SOURCE_TYPE_UNITY) ? ";"+prefix+"3useunity=true" : (source3Type == InputSource.SOURCE_TYPE_KEY) ? ";"+prefix+"3usekey=true" : string.Empty);
 					}
 				}
 			}
@@ -306,16 +306,16 @@ namespace com.cytanor.InputManager
 				
 				switch (sourceType)
 				{
-				case 0:		// ginput source 1
+				case InputSource.SOURCE_TYPE_GINPUT:		// ginput source 1
 				default:
 					// The || short-circuits, so once a source reads pressed, the later sources are
 					// not polled this call.
 					lastButtonValue = lastButtonValue || GInput.GetButton(source);
 					break;
-				case 1:		// unity source 1
+				case InputSource.SOURCE_TYPE_UNITY:		// unity source 1
 					lastButtonValue = lastButtonValue || Input.GetButton(source);
 					break;
-				case 2:		// key source 1
+				case InputSource.SOURCE_TYPE_KEY:		// key source 1
 					lastButtonValue = lastButtonValue || Input.GetKey(source);
 					break;
 				case 3:		// "pointer" source 1
@@ -327,14 +327,14 @@ namespace com.cytanor.InputManager
 				{
 					switch (source2Type)
 					{
-					case 0:		// ginput source 2
+					case InputSource.SOURCE_TYPE_GINPUT:		// ginput source 2
 					default:
 						lastButtonValue = lastButtonValue || GInput.GetButton(source2);
 						break;
-					case 1:		// unity source 2
+					case InputSource.SOURCE_TYPE_UNITY:		// unity source 2
 						lastButtonValue = lastButtonValue || Input.GetButton(source2);
 						break;
-					case 2:		// key source 2
+					case InputSource.SOURCE_TYPE_KEY:		// key source 2
 						lastButtonValue = lastButtonValue || Input.GetKey(source2);
 						break;
 					case 3:		// "pointer" source 2
@@ -347,14 +347,14 @@ namespace com.cytanor.InputManager
 				{
 					switch (source3Type)
 					{
-					case 0:		// ginput source 3
+					case InputSource.SOURCE_TYPE_GINPUT:		// ginput source 3
 					default:
 						lastButtonValue = lastButtonValue || GInput.GetButton(source3);
 						break;
-					case 1:		// unity source 3
+					case InputSource.SOURCE_TYPE_UNITY:		// unity source 3
 						lastButtonValue = lastButtonValue || Input.GetButton(source3);
 						break;
-					case 2:		// key source 3
+					case InputSource.SOURCE_TYPE_KEY:		// key source 3
 						lastButtonValue = lastButtonValue || Input.GetKey(source3);
 						break;
 					case 3:		// "pointer" source 3
