@@ -68,8 +68,7 @@ namespace com.cytanor.InputManager
             }
             // Matching ignores case, so "ON", "True" and "oFF" are all recognised; anything else,
             // such as "yes" or "2", falls back to defaultValue.
-            string s = value.ToLower();
-            switch (s) {
+            switch (value.ToLower()) {
                 case "true":
                 case "on":
                 case "1":
@@ -113,8 +112,7 @@ namespace com.cytanor.InputManager
             // Matching ignores case, and "" maps to 0, so signToString's output for 0 parses back
             // to 0. Note that "1" is positive but "+" alone is too, while "2" falls back to
             // defaultSign.
-            string s = value.ToLower();
-            switch (s)
+            switch (value.ToLower())
             {
                 case "":
                 case "neutral":
@@ -321,9 +319,7 @@ namespace com.cytanor.InputManager
             if (valueString == null)
                 return false;
 
-            char[] splitSubValue = { separator };
-
-            string[] valueStrings = valueString.Split(splitSubValue);
+            string[] valueStrings = valueString.Split(separator);
             for (int i = 0; i < valueStrings.Length; ++i)
             {
                 // Each piece is trimmed but subValueName is not, and the comparison is
@@ -604,16 +600,16 @@ namespace com.cytanor.InputManager
                 // carried over.
                 if (words2.Length >= 1 && words2[0].Length > 0)
                 {
-                    bool isDefined = true;
+                    bool doAdd = true;
                     for (int i = 0; i < pairs1.Length; ++i)
                     {
                         words1 = configGetKeyValue(pairs1[i]);
                         if (words2.Length >= 1 && words2[0].Equals(words1[0]))
                         {
-                            isDefined = false;
+                            doAdd = false;
                         }
                     }
-                    if (isDefined == true)
+                    if (doAdd == true)
                     {
                         tmpAdd = tmpAdd + configSplitPairs[0] + pairs2[j];
                     }
