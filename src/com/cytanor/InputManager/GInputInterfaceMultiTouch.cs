@@ -166,13 +166,13 @@ namespace com.cytanor.InputManager
 		/// </summary>
 		protected static int findFreeInterfaceByPos (Vector2 position)
 		{
-			int bestScoreIndex = LOWEST_PRIORITY;
+			int bestPriority = LOWEST_PRIORITY;
 			int retval = -2;
 			// Bounded by both the registered count and the table size.
 			for (int i=0; (i<=instancesCount) && (i<maxInstances); i++) {
 				if (instances[i] != null) {
-					if (!instances[i].isActive && instances[i].isPositionInside (position) && instances[i].priority > bestScoreIndex) {
-						bestScoreIndex = instances[i].priority;
+					if (!instances[i].isActive && instances[i].isPositionInside (position) && instances[i].priority > bestPriority) {
+						bestPriority = instances[i].priority;
 						retval = i;
 					}
 			

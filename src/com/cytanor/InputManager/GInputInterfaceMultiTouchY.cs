@@ -25,7 +25,7 @@ namespace com.cytanor.InputManager
 			// configuration extraction (to avoid losing user data)
 			configString = GInputHelper.configExtract(configString, "type;mode;enabled");
 			
-			// 1. set our own extracted configuration string
+			// set our own extracted configuration string
 			string finalConfigString = "type=touchy;mode=" + mode;
 			
 			return GInputHelper.configMerge (finalConfigString, configString);

@@ -44,7 +44,7 @@ namespace com.cytanor.InputManager
 		/// <summary>
 		/// Priority of the currently active instance.
 		/// </summary>
-		protected static int activeIdPriority = -999999999;
+		protected static int activeIdPriority = LOWEST_PRIORITY;
 
 		/// <summary>
 		/// Check if a new instance has been created and add it to instances.
