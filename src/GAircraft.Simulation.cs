@@ -203,7 +203,7 @@ public partial class GAircraft : MonoBehaviour {
 		// my wind
 		this.neg_windspeed = GWindBasic.windAt (this.gameObject.transform.position) * Time.fixedDeltaTime;
 
-		int tmp_int1, tmp_int2, tmp_int4, tmp_int5;
+		int pointCount, point, firstPoint, vertexCount;
 
 		// for each surface trail
 		for (int i = 0; i < this.surfacetrails_count; i++) {
@@ -248,57 +248,57 @@ public partial class GAircraft : MonoBehaviour {
 			this.tmp_lineRenderer = this.surfacetrails[i].lineRenderer;
 
 			// grab all the points and update the line renderer
-			tmp_int1 = 0;
-			tmp_int2 = this.surfacetrails[i].linePoint;
-			tmp_int4 = tmp_int2 - 1;
+			pointCount = 0;
+			point = this.surfacetrails[i].linePoint;
+			firstPoint = point - 1;
 			for (int j = 0; j < this.surfacetrails_points; j++) {
-				if (!this.surfacetrails[i].linePointsEnabled[tmp_int2]) {
-					if (tmp_int1 > 0) {
+				if (!this.surfacetrails[i].linePointsEnabled[point]) {
+					if (pointCount > 0) {
 						break;
 					}
 					else {
-						tmp_int4 = tmp_int2 - 1;
+						firstPoint = point - 1;
 					}
 				}
 				else {
-					tmp_int1++;
-					this.surfacetrails[i].linePoints[tmp_int2] += this.neg_windspeed + (tmp_int2 != this.surfacetrails[i].linePoint ? this.addTrails_value : Vector3.zero);
+					pointCount++;
+					this.surfacetrails[i].linePoints[point] += this.neg_windspeed + (point != this.surfacetrails[i].linePoint ? this.addTrails_value : Vector3.zero);
 					if (j > 0) {
 						this.tmp_v1 = Vector3.zero;
 						for (int d = 0; d < this.labeled_surfacedrives_count; d++) {
 							if (this.labeled_surfacedrives[d].bladeWashEnabled) {
-								this.tmp_v = this.surfacetrails[i].linePoints[tmp_int2] - this.labeled_surfacedrives[d].gameObject.transform.position;
+								this.tmp_v = this.surfacetrails[i].linePoints[point] - this.labeled_surfacedrives[d].gameObject.transform.position;
 								if (this.tmp_v.magnitude < (this.labeled_surfacedrives[d].bladeWashRadiusTangent * this.globalSimulationScale)) {
 									this.kineticsPropwash_internal = this.labeled_surfacedrives[d].bladeWashSpeed * this.globalSimulationScale;
-									this.surfacetrails[i].linePoints[tmp_int2] -= this.kineticsPropwash_internal * Time.fixedDeltaTime * (this.labeled_surfacedrives[d].bladeWashRadiusTangent - this.tmp_v.magnitude) * (this.labeled_surfacedrives[d].bladeWashRadiusTangent -this.tmp_v.magnitude) / this.labeled_surfacedrives[d].bladeWashRadiusTangent / this.labeled_surfacedrives[d].bladeWashRadiusTangent * this.gameObject.transform.forward;
+									this.surfacetrails[i].linePoints[point] -= this.kineticsPropwash_internal * Time.fixedDeltaTime * (this.labeled_surfacedrives[d].bladeWashRadiusTangent - this.tmp_v.magnitude) * (this.labeled_surfacedrives[d].bladeWashRadiusTangent -this.tmp_v.magnitude) / this.labeled_surfacedrives[d].bladeWashRadiusTangent / this.labeled_surfacedrives[d].bladeWashRadiusTangent * this.gameObject.transform.forward;
 								}
 							}
 						}
-						this.surfacetrails[i].linePoints[tmp_int2] -= this.tmp_v1 * Time.fixedDeltaTime;
+						this.surfacetrails[i].linePoints[point] -= this.tmp_v1 * Time.fixedDeltaTime;
 					}
 				}
-				tmp_int2--;
-				if (tmp_int2 < 0) {
-					tmp_int2 = 299;
+				point--;
+				if (point < 0) {
+					point = 299;
 				}
 			}				
-			if (tmp_int1 >= 2) {
-				tmp_int5 = tmp_int1 - 1;
+			if (pointCount >= 2) {
+				vertexCount = pointCount - 1;
 				if (this.tmp_lineRenderer != null) {
-					this.tmp_lineRenderer.SetVertexCount(tmp_int5);
+					this.tmp_lineRenderer.SetVertexCount(vertexCount);
 				}
 
-				tmp_int2 = tmp_int4;
-				if (tmp_int2 < 0) {
-					tmp_int2 = 299;
+				point = firstPoint;
+				if (point < 0) {
+					point = 299;
 				}
-				for (int j = 0; j < tmp_int5; j++) {
+				for (int j = 0; j < vertexCount; j++) {
 					if (this.tmp_lineRenderer != null) {
-						this.tmp_lineRenderer.SetPosition(j, this.surfacetrails[i].linePoints[tmp_int2]);
+						this.tmp_lineRenderer.SetPosition(j, this.surfacetrails[i].linePoints[point]);
 					}
-					tmp_int2--;
-					if (tmp_int2 < 0) {
-						tmp_int2 = 299;
+					point--;
+					if (point < 0) {
+						point = 299;
 					}
 				}
 			}
@@ -346,57 +346,57 @@ public partial class GAircraft : MonoBehaviour {
 			this.tmp_lineRenderer = this.labeled_surfacetrails[i].lineRenderer;
 
 			// grab all the points and update the line renderer
-			tmp_int1 = 0;
-			tmp_int2 = this.labeled_surfacetrails[i].linePoint;
-			tmp_int4 = tmp_int2 - 1;
+			pointCount = 0;
+			point = this.labeled_surfacetrails[i].linePoint;
+			firstPoint = point - 1;
 			for (int j = 0; j < this.surfacetrails_points; j++) {
-				if (!this.labeled_surfacetrails[i].linePointsEnabled[tmp_int2]) {
-					if (tmp_int1 > 0) {
+				if (!this.labeled_surfacetrails[i].linePointsEnabled[point]) {
+					if (pointCount > 0) {
 						break;
 					}
 					else {
-						tmp_int4 = tmp_int2 - 1;
+						firstPoint = point - 1;
 					}
 				}
 				else {
-					tmp_int1++;
-					this.labeled_surfacetrails[i].linePoints[tmp_int2] += this.neg_windspeed + (tmp_int2 != this.labeled_surfacetrails[i].linePoint ? this.addTrails_value : Vector3.zero);
+					pointCount++;
+					this.labeled_surfacetrails[i].linePoints[point] += this.neg_windspeed + (point != this.labeled_surfacetrails[i].linePoint ? this.addTrails_value : Vector3.zero);
 					if (j > 0) {
 						this.tmp_v1 = Vector3.zero;
 						for (int d = 0; d < this.labeled_surfacedrives_count; d++) {
 							if (this.labeled_surfacedrives[d].bladeWashEnabled) {
-								this.tmp_v = this.labeled_surfacetrails[i].linePoints[tmp_int2] - this.labeled_surfacedrives[d].gameObject.transform.position;
+								this.tmp_v = this.labeled_surfacetrails[i].linePoints[point] - this.labeled_surfacedrives[d].gameObject.transform.position;
 								if (this.tmp_v.magnitude < (this.labeled_surfacedrives[d].bladeWashRadiusTangent * this.globalSimulationScale)) {
 									this.kineticsPropwash_internal = this.labeled_surfacedrives[d].bladeWashSpeed * this.globalSimulationScale;
-									this.labeled_surfacetrails[i].linePoints[tmp_int2] -= this.kineticsPropwash_internal * Time.fixedDeltaTime * (this.labeled_surfacedrives[d].bladeWashRadiusTangent - this.tmp_v.magnitude) * (this.labeled_surfacedrives[d].bladeWashRadiusTangent - this.tmp_v.magnitude) / this.labeled_surfacedrives[d].bladeWashRadiusTangent / this.labeled_surfacedrives[d].bladeWashRadiusTangent * this.gameObject.transform.forward;
+									this.labeled_surfacetrails[i].linePoints[point] -= this.kineticsPropwash_internal * Time.fixedDeltaTime * (this.labeled_surfacedrives[d].bladeWashRadiusTangent - this.tmp_v.magnitude) * (this.labeled_surfacedrives[d].bladeWashRadiusTangent - this.tmp_v.magnitude) / this.labeled_surfacedrives[d].bladeWashRadiusTangent / this.labeled_surfacedrives[d].bladeWashRadiusTangent * this.gameObject.transform.forward;
 								}
 							}
 						}
-						this.labeled_surfacetrails[i].linePoints[tmp_int2] -= this.tmp_v1 * Time.fixedDeltaTime;
+						this.labeled_surfacetrails[i].linePoints[point] -= this.tmp_v1 * Time.fixedDeltaTime;
 					}
 				}
-				tmp_int2--;
-				if (tmp_int2 < 0) {
-					tmp_int2 = 299;
+				point--;
+				if (point < 0) {
+					point = 299;
 				}
 			}				
-			if (tmp_int1 >= 2) {
-				tmp_int5 = tmp_int1 - 1;
+			if (pointCount >= 2) {
+				vertexCount = pointCount - 1;
 				if (this.tmp_lineRenderer != null) {
-					this.tmp_lineRenderer.SetVertexCount(tmp_int5);
+					this.tmp_lineRenderer.SetVertexCount(vertexCount);
 				}
 
-				tmp_int2 = tmp_int4;
-				if (tmp_int2 < 0) {
-					tmp_int2 = 299;
+				point = firstPoint;
+				if (point < 0) {
+					point = 299;
 				}
-				for (int j = 0; j < tmp_int5; j++) {
+				for (int j = 0; j < vertexCount; j++) {
 					if (this.tmp_lineRenderer != null) {
-						this.tmp_lineRenderer.SetPosition(j, this.labeled_surfacetrails[i].linePoints[tmp_int2]);
+						this.tmp_lineRenderer.SetPosition(j, this.labeled_surfacetrails[i].linePoints[point]);
 					}
-					tmp_int2--;
-					if (tmp_int2 < 0) {
-						tmp_int2 = 299;
+					point--;
+					if (point < 0) {
+						point = 299;
 					}
 				}
 			}
@@ -652,7 +652,7 @@ public partial class GAircraft : MonoBehaviour {
 				this.gameObject.rigidbody.isKinematic = false;
 			}
 			this.gameObject.rigidbody.velocity = this.gameObject.transform.forward * newSpeed;
-			this.gameObject.rigidbody.angularVelocity = new Vector3(0F,0F,0F);
+			this.gameObject.rigidbody.angularVelocity = Vector3.zero;
 		}
 
 		if (applyThrottle) {
@@ -835,7 +835,7 @@ public partial class GAircraft : MonoBehaviour {
 				RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(firstTouch.position), Vector2.zero);
 				
 				if (hit) {
-					if(hit.collider.name.ToString() == "airBrake") {
+					if(hit.collider.name == "airBrake") {
 						return true;
 					}
 				}
