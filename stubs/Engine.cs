@@ -35,9 +35,9 @@ public static class Engine
 		Screen.height = 600;
 		Screen.lockCursor = false;
 		Application.quitRequested = false;
-		foreach (Assembly scripts in AppDomain.CurrentDomain.GetAssemblies())
-			if (scripts.GetName().Name == "Assembly-CSharp")
-				foreach (Type t in scripts.GetTypes())
+		foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+			if (assembly.GetName().Name == "Assembly-CSharp")
+				foreach (Type t in assembly.GetTypes())
 				{
 					if (t.ContainsGenericParameters) continue;
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))

@@ -119,11 +119,11 @@ public class GAircraftTests
         Engine.RunFrames(100);
         GSurface wing = Part("WingL").GetComponent<GSurface>();
         GAircraft.LabeledSurfaceDriveDesc drive = Part("Engine").GetComponent<GDrive>().desc;
-        Vector3 v = plane.rigidbody.velocity, thrust = Part("Engine").forward;
+        Vector3 v = plane.rigidbody.velocity, engineForward = Part("Engine").forward;
         Engine.RunFrame();
         Assert.True(wing.lift.y > 1000 && wing.drag.z < -500);
         Assert.Equal((0.1f + 0.9f * plane.inputThrottle_output) * 5000, drive.drive_output, 0.01f);
-        Vector3 force = thrust * drive.drive_output;
+        Vector3 force = engineForward * drive.drive_output;
         foreach (GSurface s in plane.surfaces) force += s.drag + s.lift;
         foreach (GAircraft.LabeledSurfaceDesc s in plane.labeled_surfaces) force += s.drag + s.lift;
         Near(v + force / 1000 * 0.02f, plane.rigidbody.velocity, 1e-4f);

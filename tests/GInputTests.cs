@@ -43,7 +43,7 @@ public class GInputTests
 	static float Axis(string name) => GInput.GetAxis(name);
 	static float[] Floats(string list) => list.Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
 
-	// 1. Axes
+	// Axes
 
 	[Fact]
 	public void AxisAddsItsThreeSources()
@@ -97,7 +97,7 @@ public class GInputTests
 		}
 	}
 
-	// 2. Buttons
+	// Buttons
 
 	[Fact]
 	public void ButtonOrsItsSources()
@@ -126,7 +126,7 @@ public class GInputTests
 		Assert.Equal(expected, GInput.GetButton("B"));
 	}
 
-	// 3. Pointers
+	// Pointers
 
 	[Fact]
 	public void PointerFollowsTheMouseWhileItsKeyIsHeld()
@@ -206,7 +206,7 @@ public class GInputTests
 		Assert.Equal(expectedB, Axis("B"), 4);
 	}
 
-	// 4. Touch regions
+	// Touch regions
 
 	static readonly string[] LeftRight = {
 		"name=LX;type=touchx;mode=2;timethreshold=0;xmax=0.5;pair=LY", "name=LY;type=touchy;mode=2;timethreshold=0;xmax=0.5;pair=LX",
@@ -286,7 +286,7 @@ public class GInputTests
 		Assert.Equal("-0.5 -0.5 0 0", Regions(all));
 	});
 
-	// 5. Acceleration
+	// Acceleration
 
 	[Theory]
 	[InlineData("AccelX3", 'x', "0.125,0.5,0.25", "0.5,1,1")]    // mode 2: fixed centre 0
@@ -307,7 +307,7 @@ public class GInputTests
 		}
 	}
 
-	// 6. Configuring
+	// Configuring
 
 	[Fact]
 	public void ReconfiguringKeepsUnknownKeysAndAChangedTypeMakesANewInput()
@@ -361,7 +361,7 @@ public class GInputTests
 		finally { CultureInfo.CurrentCulture = saved; }
 	}
 
-	// 7. Rebinding by scan
+	// Rebinding by scan
 
 	[Theory]
 	[InlineData("Jump", "mouse 0", "key:mouse 0")]
@@ -395,7 +395,7 @@ public class GInputTests
 		Assert.Equal(before, GInputManager.configInterface("Jump"));
 	}
 
-	// 8. Listing
+	// Listing
 
 	static List<string> Names(string alias)
 	{
@@ -414,7 +414,7 @@ public class GInputTests
 		Assert.Equal("Horizontal Vertical Mouse X Mouse Y Jump Fire1 Brake", string.Join(" ", Names("showinmenu")));
 	}
 
-	// 9. Cursor lock
+	// Cursor lock
 
 	[Fact]
 	public void CursorLocksWhileWantedAndTheMenuIsClosed()
@@ -437,7 +437,7 @@ public class GInputTests
 		Assert.False(Screen.lockCursor);
 	}
 
-	// 10. Keys and touches
+	// Keys and touches
 
 	[Fact]
 	public void KeysOfAnInputReadItsButton_AndAxesAndButtonsReadAsEachOther()

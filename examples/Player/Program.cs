@@ -36,7 +36,7 @@ public static class Player
 		int space = line.IndexOf(' ');
 		string verb = space < 0 ? line : line.Substring(0, space);
 		string rest = space < 0 ? string.Empty : line.Substring(space + 1).Trim();
-		string[] a = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		string[] words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		float x, y, z;
 		int n;
 		switch (verb)
@@ -47,16 +47,16 @@ public static class Player
 			case "release" when rest.Length > 0:
 				Input.SetKey(rest, false);
 				return;
-			case "mouse" when a.Length == 2 && Number(a[0], out x) && Number(a[1], out y):
+			case "mouse" when words.Length == 2 && Number(words[0], out x) && Number(words[1], out y):
 				Input.mousePosition = new Vector3(x, y, 0);
 				return;
-			case "touch" when a.Length == 3 && int.TryParse(a[0], out n) && Number(a[1], out x) && Number(a[2], out y):
+			case "touch" when words.Length == 3 && int.TryParse(words[0], out n) && Number(words[1], out x) && Number(words[2], out y):
 				Input.SetTouch(n, new Vector2(x, y));
 				return;
-			case "untouch" when a.Length == 1 && int.TryParse(a[0], out n):
+			case "untouch" when words.Length == 1 && int.TryParse(words[0], out n):
 				Input.EndTouch(n);
 				return;
-			case "accel" when a.Length == 3 && Number(a[0], out x) && Number(a[1], out y) && Number(a[2], out z):
+			case "accel" when words.Length == 3 && Number(words[0], out x) && Number(words[1], out y) && Number(words[2], out z):
 				Input.acceleration = new Vector3(x, y, z);
 				return;
 			case "config" when rest.IndexOf('=') > 0:
@@ -81,12 +81,12 @@ public static class Player
 					Console.WriteLine("Error: " + e.Message);
 				}
 				return;
-			case "slider" when a.Length >= 2 && Number(a[a.Length - 1], out x):
+			case "slider" when words.Length >= 2 && Number(words[words.Length - 1], out x):
 				GameObject slider = GameObject.Find(rest.Substring(0, rest.LastIndexOf(' ')));
 				if (slider == null || slider.GetComponent<UISlider>() == null) break;
 				slider.GetComponent<UISlider>().value = x;
 				return;
-			case "frames" when a.Length == 1 && int.TryParse(a[0], out n) && n >= 0:
+			case "frames" when words.Length == 1 && int.TryParse(words[0], out n) && n >= 0:
 				for (int i = 0; i < n; i++)
 				{
 					Engine.RunFrame();
