@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.cytanor.InputManager;
 
 public static partial class Scenes
 {
@@ -7,7 +6,7 @@ public static partial class Scenes
 	// an engine whose propeller spins, a smoke trail at a wing tip; the HUD's slider and buttons; a wind.
 	public static void Aircraft()
 	{
-		new GameObject("GInputManager").AddComponent<GInputManager>();
+		Manager();
 
 		GameObject plane = new GameObject("Aircraft");
 		plane.transform.position = new Vector3(0, 100, 0);
